@@ -1,0 +1,3 @@
+namespace JalroLia.Services;
+
+public enum VerifyStatus { Valid, Invalid, Unreachable }
