@@ -1,8 +1,5 @@
 namespace JalroLia.Core.Geodesy
 {
-    /// <summary>Datum-System der geodätischen Koordinatenbasis.</summary>
-    public enum DatumKind { Dhdn, Etrs89 }
-
     /// <summary>
     /// Verfahren der Datumstransformation:
     ///   Helmert    – Helmert-Transformation,
