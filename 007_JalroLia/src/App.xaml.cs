@@ -18,17 +18,17 @@ public partial class App : Application
 
         // Lokaler Token manipuliert oder widerrufen: Der Schlüssel kann inzwischen
         // verlängert worden sein - online prüfen und den Token danach neu laden.
-        if (eintrag == null && (tokenStatus == Tokenstatus.Manipuliert || tokenStatus == Tokenstatus.Widerrufen))
+        if (eintrag == null && tokenStatus == Tokenstatus.SignaturFalsch)
         {
             var roh = ActivationService.RohLaden(out _, out _);
-            if (roh != null && (await ActivationService.VerifyAsync(roh)).Status == VerifyStatus.Ok)
+            if (roh != null && (await ActivationService.VerifyAsync(roh)).Status == VerifyStatus.Valid)
                 eintrag = ActivationService.LadeUndPruefe(out tokenStatus);
         }
 
-        if (eintrag == null && tokenStatus is Tokenstatus.Ungueltig or Tokenstatus.Manipuliert or Tokenstatus.Widerrufen or Tokenstatus.FremdesGeraet)
+        if (eintrag == null && tokenStatus is Tokenstatus.SignaturFalsch or Tokenstatus.PasstNicht)
         {
             MessageBox.Show(Lizenztoken.Klartext(tokenStatus) + "\n\n" +
-                (tokenStatus == Tokenstatus.Manipuliert
+                (tokenStatus == Tokenstatus.SignaturFalsch
                     ? "Zum Weiterarbeiten einen neuen Schlüssel eingeben - oder, falls der Schlüssel bereits verlängert wurde, das Programm mit Internetverbindung neu starten."
                     : "Bitte aktivieren Sie das Programm erneut."),
                 "JALROLIA – Lizenz", MessageBoxButton.OK, MessageBoxImage.Warning);
@@ -40,7 +40,7 @@ public partial class App : Application
             var ergebnis = await ActivationService.VerifyAsync(eintrag);
             if (ergebnis.Status == VerifyStatus.Invalid)
             {
-                if (tokenStatus == Tokenstatus.Abgelaufen && ergebnis.Reason == "expired")
+                if (tokenStatus == Tokenstatus.Nachfrist && ergebnis.Reason == "expired")
                 {
                     // Gnadenfrist - eingeschränkt weiterarbeiten (Hinweis steht unten)
                 }
@@ -60,7 +60,7 @@ public partial class App : Application
         if (eintrag != null)
         {
             eintrag = ActivationService.LadeUndPruefe(out tokenStatus) ?? eintrag;
-            if (tokenStatus == Tokenstatus.Abgelaufen)
+            if (tokenStatus == Tokenstatus.Nachfrist)
             {
                 var inhalt = ActivationService.GespeicherterInhalt();
                 var restTage = 3 + (inhalt?.VerbleibendeTage() ?? -3); // aktuelle Nachfrist-Tage

@@ -180,7 +180,7 @@ public partial class MainWindow : Window
         }
         int tage = ActivationService.GespeicherterInhalt()?.VerbleibendeTage() ?? -1;
 
-        if (status == Tokenstatus.NachfristAbgelaufen)
+        if (status == Tokenstatus.Nachfrist)
         {
             // Nachfrist läuft: die Oberfläche weist sichtbar auf den Ablauf hin
             int nachfrist = Math.Max(3 + tage, 0);
@@ -471,7 +471,7 @@ public partial class MainWindow : Window
         {
             1 => AusgabeFormat.Dwg,
             2 => AusgabeFormat.Dxf,
-            _ => AusgabeFormat.WieQuelle
+            _ => AusgabeFormat.WieEingabe
         };
         var ausgabeOrdner = OrdnerFeld.Text;
         bool gpu = GpuHaken.IsChecked == true;
@@ -566,8 +566,8 @@ public partial class MainWindow : Window
         sb.AppendLine($"  Rechenwerk       : {r.Rechenwerk}{(r.AufGpuGerechnet ? " (Grafikkarte)" : "")}");
         if (r.AufGpuGerechnet && r.Restfehler > 0)
             sb.AppendLine($"  Näherungsfehler  : höchstens {r.Restfehler * 1000:F4} mm");
-        sb.AppendLine($"  Ausdehnung vorher: {r.AusdehnungVorher.Xmin:N1} / {r.AusdehnungVorher.Ymin:N1}  bis  {r.AusdehnungVorher.Xmax:N1} / {r.AusdehnungVorher.Ymax:N1}");
-        sb.AppendLine($"  Ausdehnung nachher:{r.AusdehnungNachher.Xmin:N1} / {r.AusdehnungNachher.Ymin:N1}  bis  {r.AusdehnungNachher.Xmax:N1} / {r.AusdehnungNachher.Ymax:N1}");
+        sb.AppendLine($"  Ausdehnung vorher: {r.AusdehnungVorher.xmin:N1} / {r.AusdehnungVorher.ymin:N1}  bis  {r.AusdehnungVorher.xmax:N1} / {r.AusdehnungVorher.ymax:N1}");
+        sb.AppendLine($"  Ausdehnung nachher:{r.AusdehnungNachher.xmin:N1} / {r.AusdehnungNachher.ymin:N1}  bis  {r.AusdehnungNachher.xmax:N1} / {r.AusdehnungNachher.ymax:N1}");
         sb.AppendLine($"  Dauer            : {r.DauerSekunden:F2} s");
         sb.AppendLine($"  Gespeichert als  : {r.ZielDatei}");
         foreach (var h in r.Hinweise)
@@ -599,10 +599,10 @@ public partial class MainWindow : Window
         if (quelle is null || ziel is null) return;
 
         // Beschriftung der Eingabe: bei Gauß-Krüger heißen die Werte Rechts- und Hochwert
-        bool gekruemmt = quelle.Datum == DatumKind.GaussKrueger;
+        bool gekruemmt = quelle.Datum == DatumKind.Dhdn;
         PunktXBeschriftung.Text = gekruemmt ? "Rechtswert (Ost)" : "Ostwert";
         PunktYBeschriftung.Text = gekruemmt ? "Hochwert (Nord)" : "Nordwert";
-        ErgebnisZielName.Text = ziel.Datum == DatumKind.GaussKrueger
+        ErgebnisZielName.Text = ziel.Datum == DatumKind.Dhdn
             ? "Rechtswert / Hochwert" : "Ostwert / Nordwert";
 
         if (!ZahlLesen(PunktXFeld.Text, out double x) || !ZahlLesen(PunktYFeld.Text, out double y)
@@ -627,7 +627,7 @@ public partial class MainWindow : Window
             LocalFrame rahmen = umrechner.ComputeLocalFrame(x, y, h);
 
             string xText = x2.ToString("F3", System.Globalization.CultureInfo.CurrentCulture);
-            if (ziel.Datum == DatumKind.Utm)
+            if (ziel.Datum == DatumKind.Etrs89)
                 xText = $"{ziel.ZoneNumber}{xText}";
             ErgebnisXFeld.Text = xText;
             ErgebnisYFeld.Text = y2.ToString("F3", System.Globalization.CultureInfo.CurrentCulture);
@@ -638,7 +638,7 @@ public partial class MainWindow : Window
                 $"Drehung der Nordrichtung : {rahmen.RotationDeg,10:F6}°\n" +
                 $"Maßstabsfaktor           : {rahmen.Scale,10:F9}\n" +
                 $"Maßstabsabweichung       : {rahmen.ScalePpm,10:F1} ppm\n" +
-                $"Datumsübergang           : {(umrechner.Methode == DatumMethode.Ntv2 ? "NTv2-Gitter" : umrechner.Methode == DatumMethode.HelmertDirekt ? datum.Name : "nicht nötig")}";
+                $"Datumsübergang           : {(umrechner.Methode == DatumMethode.Ntv2Gitter ? "NTv2-Gitter" : umrechner.Methode == DatumMethode.Helmert ? datum.Name : "nicht nötig")}";
             PunktFehlerText.Visibility = Visibility.Collapsed;
         }
         catch (Exception ex)

@@ -13,7 +13,8 @@ public record ActivationRecord(string Key, string CompanyName, string MachineId,
 
 public static class ActivationService
 {
-    public const string ServerBaseUrl = "https://lizenz.example/jalrolia";
+    /// <summary>Die Umgebungsvariable JALROLIA_LIZENZSERVER kann auf einen anderen Server zeigen.</summary>
+    public static string ServerBaseUrl => Environment.GetEnvironmentVariable("JALROLIA_LIZENZSERVER") ?? "https://lizenz.example/jalrolia";
     public const string Produkt = "SELSAVIO-UTM";
 
     // Der öffentliche Schlüssel, mit dem die Nachweise geprüft werden.
@@ -94,7 +95,7 @@ public static class ActivationService
     /// </summary>
     public static ActivationRecord? RohLaden(out Tokenstatus status, out Lizenzinhalt? inhalt)
     {
-        status = Tokenstatus.FremderSignaturschluessel;
+        status = Tokenstatus.Unlesbar;
         inhalt = null;
         try
         {
@@ -110,7 +111,7 @@ public static class ActivationService
         }
         catch
         {
-            status = Tokenstatus.FremderSignaturschluessel;
+            status = Tokenstatus.Unlesbar;
             return null;
         }
     }

@@ -14,7 +14,8 @@ public record UpdateInfo(bool UpdateAvailable, string? Version, string? Download
 /// </summary>
 public static class UpdateCheckService
 {
-    private const string ServerBasisUrl = "https://lizenz-server.example/jalrolia";
+    /// <summary>Die Umgebungsvariable JALROLIA_UPDATESERVER kann auf einen anderen Server zeigen.</summary>
+    private static string ServerBasisUrl => Environment.GetEnvironmentVariable("JALROLIA_UPDATESERVER") ?? "https://lizenz-server.example/jalrolia";
 
     private static readonly HttpClient Http = new() { Timeout = TimeSpan.FromSeconds(10) };
 
