@@ -28,7 +28,7 @@ public abstract class Dimension : Entity
 
     internal override void Write(DxfValues w)
     {
-        w.Xyz(10, DefinitionPoint); w.Xyz(11, TextMiddlePoint); w.Xyz(12, InsertionPoint);
+        w.Points(10, DefinitionPoint, TextMiddlePoint, InsertionPoint);
         w.Angle(53, TextRotation); w.Angle(51, HorizontalDirection);
     }
 }
@@ -50,13 +50,11 @@ public class DimensionAngular2Line : Dimension
 
     internal override void Read(DxfRecord r)
     {
-        base.Read(r); FirstPoint = r.Xyz(13); SecondPoint = r.Xyz(14); AngleVertex = r.Xyz(15);
+        base.Read(r);
+        (FirstPoint, SecondPoint, AngleVertex) = (r.Xyz(13), r.Xyz(14), r.Xyz(15));
     }
 
-    internal override void Write(DxfValues w)
-    {
-        base.Write(w); w.Xyz(13, FirstPoint); w.Xyz(14, SecondPoint); w.Xyz(15, AngleVertex);
-    }
+    internal override void Write(DxfValues w) { base.Write(w); w.Points(13, FirstPoint, SecondPoint, AngleVertex); }
 }
 
 public class DimensionAngular3Pt : Dimension
@@ -67,13 +65,11 @@ public class DimensionAngular3Pt : Dimension
 
     internal override void Read(DxfRecord r)
     {
-        base.Read(r); FirstPoint = r.Xyz(13); SecondPoint = r.Xyz(14); AngleVertex = r.Xyz(15);
+        base.Read(r);
+        (FirstPoint, SecondPoint, AngleVertex) = (r.Xyz(13), r.Xyz(14), r.Xyz(15));
     }
 
-    internal override void Write(DxfValues w)
-    {
-        base.Write(w); w.Xyz(13, FirstPoint); w.Xyz(14, SecondPoint); w.Xyz(15, AngleVertex);
-    }
+    internal override void Write(DxfValues w) { base.Write(w); w.Points(13, FirstPoint, SecondPoint, AngleVertex); }
 }
 
 public class DimensionDiameter : Dimension

@@ -74,14 +74,11 @@ public class Solid : Entity
 
     internal override void Read(DxfRecord r)
     {
-        FirstCorner = r.Xyz(10); SecondCorner = r.Xyz(11); ThirdCorner = r.Xyz(12); FourthCorner = r.Xyz(13);
+        (FirstCorner, SecondCorner, ThirdCorner, FourthCorner) = (r.Xyz(10), r.Xyz(11), r.Xyz(12), r.Xyz(13));
         Normal = r.Normal();
     }
 
-    internal override void Write(DxfValues w)
-    {
-        w.Xyz(10, FirstCorner); w.Xyz(11, SecondCorner); w.Xyz(12, ThirdCorner); w.Xyz(13, FourthCorner);
-    }
+    internal override void Write(DxfValues w) => w.Points(10, FirstCorner, SecondCorner, ThirdCorner, FourthCorner);
 }
 
 /// <summary>3DFACE: four corners (group codes 10 to 13).</summary>
@@ -93,14 +90,9 @@ public class Face3D : Entity
     public XYZ FourthCorner { get; set; }
 
     internal override void Read(DxfRecord r)
-    {
-        FirstCorner = r.Xyz(10); SecondCorner = r.Xyz(11); ThirdCorner = r.Xyz(12); FourthCorner = r.Xyz(13);
-    }
+        => (FirstCorner, SecondCorner, ThirdCorner, FourthCorner) = (r.Xyz(10), r.Xyz(11), r.Xyz(12), r.Xyz(13));
 
-    internal override void Write(DxfValues w)
-    {
-        w.Xyz(10, FirstCorner); w.Xyz(11, SecondCorner); w.Xyz(12, ThirdCorner); w.Xyz(13, FourthCorner);
-    }
+    internal override void Write(DxfValues w) => w.Points(10, FirstCorner, SecondCorner, ThirdCorner, FourthCorner);
 }
 
 public class Shape : Entity

@@ -75,6 +75,12 @@ internal sealed class DxfValues
         Add(code, v.X, dflt.X); Add(code + 10, v.Y, dflt.Y); Add(code + 20, v.Z, dflt.Z);
     }
 
+    /// <summary>Points under consecutive codes (10, 11, 12 …).</summary>
+    public void Points(int code, params XYZ[] points)
+    {
+        for (int i = 0; i < points.Length; i++) Xyz(code + i, points[i]);
+    }
+
     public void Xy(int code, XY v) { Add(code, v.X); Add(code + 10, v.Y); }
 
     /// <summary>Replaces the value of the pair at this index of the record.</summary>
