@@ -6,5 +6,5 @@ namespace JalviVan.SpawnJS
     /// Marks a type as a SpawnJS JS-side interop data type (POCO).
     /// </summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, Inherited = false)]
-    public sealed class SpawnJSPocoAttribute : Attribute { }
+    public sealed class JSPocoAttribute : Attribute { }
 }
