@@ -11,7 +11,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     /// </summary>
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_GPURenderPassDepthStencilAttachment : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment>
     {
-        private readonly JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _w0 = new JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _w0 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Single>> _w1 = new JSPocoMember<global::System.Nullable<global::System.Single>>();
         private readonly JSPocoMember<global::System.String> _w2 = new JSPocoMember<global::System.String>();
         private readonly JSPocoMember<global::System.String> _w3 = new JSPocoMember<global::System.String>();
@@ -20,7 +20,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<global::System.String> _w6 = new JSPocoMember<global::System.String>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Boolean>> _w7 = new JSPocoMember<global::System.Nullable<global::System.Boolean>>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Boolean>> _w8 = new JSPocoMember<global::System.Nullable<global::System.Boolean>>();
-        private readonly JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _r0 = new JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _r0 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Single>> _r1 = new JSPocoMember<global::System.Nullable<global::System.Single>>();
         private readonly JSPocoMember<global::System.String> _r2 = new JSPocoMember<global::System.String>();
         private readonly JSPocoMember<global::System.String> _r3 = new JSPocoMember<global::System.String>();

@@ -101,7 +101,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _w0 = new JSPocoMember<string>();
 
         // create handlers used to write and read members of Data
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _w1 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
+        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _w1 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
 
         // create handlers used to write and read members of Position
         private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _w2 = new JSPocoMember<System.Nullable<long>>();
@@ -111,7 +111,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 
         private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _r0 = new JSPocoMember<string>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _r1 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
+        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _r1 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
 
         private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _r2 = new JSPocoMember<System.Nullable<long>>();
 
@@ -305,11 +305,11 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates> _w0 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates>();
 
         // create handlers used to write and read members of Timestamp
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime> _w1 = new JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime>();
+        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _w1 = new JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime>();
 
         private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates> _r0 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime> _r1 = new JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime>();
+        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _r1 = new JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_GeolocationPosition()
             : base(

@@ -145,7 +145,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<bool?> _w10 = new();
         private readonly JSPocoMember<System.Collections.Generic.List<global::JalviVan.SpawnJS.JSObjects.NotificationAction>> _w11 = new();
         private readonly JSPocoMember<bool?> _w12 = new();
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EpochDateTime> _w13 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _w13 = new();
 
         private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _r0 = new();
         private readonly JSPocoMember<string> _r1 = new();
@@ -160,7 +160,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<bool?> _r10 = new();
         private readonly JSPocoMember<System.Collections.Generic.List<global::JalviVan.SpawnJS.JSObjects.NotificationAction>> _r11 = new();
         private readonly JSPocoMember<bool?> _r12 = new();
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EpochDateTime> _r13 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _r13 = new();
 
         /// <summary>
         /// Fourteen names, matched by index to _w0.._w13 and _r0.._r13. For example,
