@@ -1,0 +1,15 @@
+// A caller of JalviVan.SpawnJS. In a Blazor WebAssembly app the runtime would come from
+// SpawnJSRuntime.CreateBrowserAsync(); here it runs on the browser stand-in in stubs/BrowserJS.
+using BrowserJS;
+using JalviVan.SpawnJS;
+using JalviVan.SpawnJS.JSObjects;
+
+var js = new SpawnJSRuntime(new Browser());
+
+var input = new HTMLInputElement(js.DocumentCreateElement("input"));
+input.Type = "number";
+input.Value = "42";
+Console.WriteLine($"<{input.TagName.ToLowerInvariant()} type=\"{input.Type}\"> holds \"{input.Value}\"");
+
+Union<string, int> size = int.Parse(input.Value);
+Console.WriteLine(size.Match(text => $"size is the text \"{text}\"", number => $"size is the number {number}"));
