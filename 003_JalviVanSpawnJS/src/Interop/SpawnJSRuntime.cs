@@ -92,6 +92,7 @@ namespace JalviVan.SpawnJS
             {
                 case null: return null;
                 case string or bool or byte[]: return value;
+                case char ch: return ch.ToString();
                 case Enum e: return Convert.ToDouble(e, CultureInfo.InvariantCulture);
                 case IConvertible c when value.GetType().IsPrimitive || value is decimal: return c.ToDouble(CultureInfo.InvariantCulture);
                 case EpochDateTime t: return t.Milliseconds;
