@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -46,7 +45,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// A null string is written as absent, not as a JavaScript null, so the field is left off
         /// the object. An empty string is not null, so it is still written.
         /// </summary>
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.AddressErrors value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.AddressErrors value)
         {
             var v0 = value.AddressLine;
             if (v0 is null)
@@ -155,7 +154,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// <summary>
         /// There is one schema per field, in the same order as the reads in ReadMembers.
         /// </summary>
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
@@ -173,7 +172,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// A field that reads back as null is not assigned. The property keeps whatever value the
         /// parameterless constructor gave it.
         /// </summary>
-        public override global::JalviVan.SpawnJS.JSObjects.AddressErrors ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.AddressErrors ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.AddressErrors result = new global::JalviVan.SpawnJS.JSObjects.AddressErrors();
             var m0 = _r0.Read(ref reader);

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Text.Json;
 using System.Text.Json.Serialization;
-using JalviVan.JavaScript.Runtime;
 using System.Runtime.InteropServices.JavaScript;
 #nullable enable
 namespace JalviVan.SpawnJS.GeneratedCodecs

@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -30,7 +29,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// The query set goes out as an explicit null when missing. Each index is omitted only when
         /// null, so 0 is written.
         /// </summary>
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPUComputePassTimestampWrites value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPUComputePassTimestampWrites value)
         {
             var v0 = value.QuerySet;
             if (v0 is null)
@@ -64,7 +63,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 
         }
 
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
@@ -75,7 +74,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// A null read is skipped, so a missing index or query set keeps the value set by the
         /// constructor.
         /// </summary>
-        public override global::JalviVan.SpawnJS.JSObjects.GPUComputePassTimestampWrites ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.GPUComputePassTimestampWrites ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.GPUComputePassTimestampWrites result = new global::JalviVan.SpawnJS.JSObjects.GPUComputePassTimestampWrites();
             var m0 = _r0.Read(ref reader);

@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -11,7 +10,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     /// </summary>
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_GPURenderPassDepthStencilAttachment : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment>
     {
-        private readonly JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _w0 = new JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _w0 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Single>> _w1 = new JSPocoMember<global::System.Nullable<global::System.Single>>();
         private readonly JSPocoMember<global::System.String> _w2 = new JSPocoMember<global::System.String>();
         private readonly JSPocoMember<global::System.String> _w3 = new JSPocoMember<global::System.String>();
@@ -20,7 +19,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<global::System.String> _w6 = new JSPocoMember<global::System.String>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Boolean>> _w7 = new JSPocoMember<global::System.Nullable<global::System.Boolean>>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Boolean>> _w8 = new JSPocoMember<global::System.Nullable<global::System.Boolean>>();
-        private readonly JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _r0 = new JSPocoMember<global::JalviVan.JSInterop.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>> _r0 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.GPUTextureView, global::JalviVan.SpawnJS.JSObjects.GPUTexture>>();
         private readonly JSPocoMember<global::System.Nullable<global::System.Single>> _r1 = new JSPocoMember<global::System.Nullable<global::System.Single>>();
         private readonly JSPocoMember<global::System.String> _r2 = new JSPocoMember<global::System.String>();
         private readonly JSPocoMember<global::System.String> _r3 = new JSPocoMember<global::System.String>();
@@ -42,7 +41,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// A missing view is written as an explicit null instead of being omitted. Every other
         /// field is written as absent when null.
         /// </summary>
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment value)
         {
             // The view is a union of GPUTextureView and GPUTexture and is written as a single
             // member.
@@ -145,7 +144,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// <summary>
         /// There are nine schemas, one per name in the constructor, in the same order.
         /// </summary>
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
@@ -162,7 +161,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// Null reads leave the constructor's values in place, and that includes the view. No check
         /// here rejects a missing view.
         /// </summary>
-        public override global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment result = new global::JalviVan.SpawnJS.JSObjects.GPURenderPassDepthStencilAttachment();
             var m0 = _r0.Read(ref reader);

@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -29,7 +28,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// A null query set is written as an explicit null, while a null index is left off. An
         /// index of 0 is a value and is written.
         /// </summary>
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPURenderPassTimestampWrites value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPURenderPassTimestampWrites value)
         {
             var v0 = value.QuerySet;
             if (v0 is null)
@@ -63,7 +62,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 
         }
 
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
@@ -74,7 +73,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// Only non-null reads are assigned. An index that reads back null leaves the property at
         /// its constructed value and does not set it to 0.
         /// </summary>
-        public override global::JalviVan.SpawnJS.JSObjects.GPURenderPassTimestampWrites ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.GPURenderPassTimestampWrites ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.GPURenderPassTimestampWrites result = new global::JalviVan.SpawnJS.JSObjects.GPURenderPassTimestampWrites();
             var m0 = _r0.Read(ref reader);

@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -33,7 +32,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// null. An empty buffer sequence or empty constants dictionary is not null, so it is
         /// written.
         /// </summary>
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPUVertexState value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.GPUVertexState value)
         {
             var v0 = value.Buffers;
             if (v0 is null)
@@ -77,7 +76,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 
         }
 
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
@@ -89,7 +88,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// A null read leaves the constructor's value in place. A missing buffer list or constants
         /// map is not replaced with an empty one.
         /// </summary>
-        public override global::JalviVan.SpawnJS.JSObjects.GPUVertexState ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.GPUVertexState ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.GPUVertexState result = new global::JalviVan.SpawnJS.JSObjects.GPUVertexState();
             var m0 = _r0.Read(ref reader);

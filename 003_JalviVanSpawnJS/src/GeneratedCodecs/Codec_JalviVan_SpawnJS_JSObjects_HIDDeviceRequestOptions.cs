@@ -7,14 +7,7 @@ using System.Buffers;
 using System.Numerics;
 using System.Runtime.InteropServices.JavaScript;
 using System.Text.Json;
-using Microsoft.JSInterop;
-using JalviVan.BlazorJS.JSObjects;
-using JalviVan.BlazorJS.Mapping;
-using JalviVan.BlazorJS.Serialization;
-using JalviVan.BlazorJS.Serialization.Codecs;
 using JalviVan.SpawnJS.JSObjects;
-using static JalviVan.BlazorJS.Internal.GeneratedUnionCodec;
-
 namespace JalviVan.SpawnJS.GeneratedCodecs
 {
     /// <summary>
@@ -23,14 +16,14 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_HIDDeviceRequestOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.HIDDeviceRequestOptions>
     {
         // create handlers used to write and read members of Filters
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _w0 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _w0 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
 
         // create handlers used to write and read members of ExclusionFilters
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _w1 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _w1 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _r0 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _r0 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _r1 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>> _r1 = new JSPocoMember<System.Collections.Generic.IEnumerable<global::JalviVan.SpawnJS.JSObjects.HIDDeviceFilter>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_HIDDeviceRequestOptions()
             : base(

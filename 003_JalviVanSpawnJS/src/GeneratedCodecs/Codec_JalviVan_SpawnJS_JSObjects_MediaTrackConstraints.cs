@@ -7,7 +7,6 @@ using System.Runtime.InteropServices.JavaScript;
 using System.Text.Json;
 using global::JalviVan.SpawnJS;
 using global::JalviVan.SpawnJS.JSObjects;
-using global::JalviVan.SpawnJS.Codecs;
 using Union = global::JalviVan.SpawnJS.Union;
 
 namespace JalviVan.SpawnJS.GeneratedCodecs

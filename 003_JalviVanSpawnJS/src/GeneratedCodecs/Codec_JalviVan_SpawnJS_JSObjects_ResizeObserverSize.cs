@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -25,7 +24,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         {
         }
 
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.ResizeObserverSize value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.ResizeObserverSize value)
         {
             var v0 = value.BlockSize;
             _w0.Write(tape, v0);
@@ -33,13 +32,13 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
             _w1.Write(tape, v1);
         }
 
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
         };
 
-        public override global::JalviVan.SpawnJS.JSObjects.ResizeObserverSize ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.ResizeObserverSize ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.ResizeObserverSize result = new global::JalviVan.SpawnJS.JSObjects.ResizeObserverSize();
             var m0 = _r0.Read(ref reader);

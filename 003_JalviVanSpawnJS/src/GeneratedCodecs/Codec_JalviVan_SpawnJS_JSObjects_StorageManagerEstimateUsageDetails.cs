@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -24,7 +23,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         {
         }
 
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.StorageManagerEstimateUsageDetails value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.StorageManagerEstimateUsageDetails value)
         {
             var v0 = value.Caches;
             _w0.Write(tape, v0);
@@ -32,13 +31,13 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
             _w1.Write(tape, v1);
         }
 
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
         };
 
-        public override global::JalviVan.SpawnJS.JSObjects.StorageManagerEstimateUsageDetails ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.StorageManagerEstimateUsageDetails ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.StorageManagerEstimateUsageDetails result = new global::JalviVan.SpawnJS.JSObjects.StorageManagerEstimateUsageDetails();
             var m0 = _r0.Read(ref reader);

@@ -1,4 +1,3 @@
-using global::JalviVan.JSInterop.JSC;
 using System;
 using System.Text.Json;
 
@@ -29,7 +28,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         {
         }
 
-        public override void WriteMembers(global::JalviVan.JSInterop.JSC.JSTape tape, global::JalviVan.SpawnJS.JSObjects.VideoFrameRect value)
+        public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, global::JalviVan.SpawnJS.JSObjects.VideoFrameRect value)
         {
             var v0 = value.X;
             _w0.Write(tape, v0);
@@ -41,7 +40,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
             _w3.Write(tape, v3);
         }
 
-        protected override global::JalviVan.JSInterop.JSC.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSC.JSSchema[]
+        protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]
         {
             _r0.Schema,
             _r1.Schema,
@@ -53,7 +52,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         /// There are no null checks here, so every member is assigned. A zero from the reader
         /// replaces whatever the constructor set.
         /// </summary>
-        public override global::JalviVan.SpawnJS.JSObjects.VideoFrameRect ReadMembers(ref global::JalviVan.JSInterop.JSC.JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.VideoFrameRect ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
         {
             global::JalviVan.SpawnJS.JSObjects.VideoFrameRect result = new global::JalviVan.SpawnJS.JSObjects.VideoFrameRect();
             var m0 = _r0.Read(ref reader);

@@ -8,14 +8,7 @@ using System.Buffers;
 using System.Numerics;
 using System.Runtime.InteropServices.JavaScript;
 using System.Text.Json;
-using Microsoft.JSInterop;
-using JalviVan.BlazorJS.JSObjects;
-using JalviVan.BlazorJS.Mapping;
-using JalviVan.BlazorJS.Serialization;
-using JalviVan.BlazorJS.Serialization.Codecs;
 using JalviVan.SpawnJS.JSObjects;
-using static JalviVan.BlazorJS.Internal.GeneratedUnionCodec;
-
 namespace JalviVan.SpawnJS.GeneratedCodecs
 {
     /// <summary>
@@ -24,11 +17,11 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_FileSystemGetEntryOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.FileSystemGetEntryOptions>
     {
         // create handlers used to write and read members of Create
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _w1 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _w1 = new JSPocoMember<System.Nullable<bool>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _r1 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _r1 = new JSPocoMember<System.Nullable<bool>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_FileSystemGetEntryOptions()
             : base(
@@ -83,9 +76,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_GetHandleOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.GetHandleOptions>
     {
         // create handlers used to write and read members of Create
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_GetHandleOptions()
             : base(
@@ -129,9 +122,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_RemoveEntryOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.RemoveEntryOptions>
     {
         // create handlers used to write and read members of Recursive
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_RemoveEntryOptions()
             : base(
@@ -175,9 +168,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_FileSystemCreateWritableOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.FileSystemCreateWritableOptions>
     {
         // create handlers used to write and read members of KeepExistingData
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _w0 = new JSPocoMember<System.Nullable<bool>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _r0 = new JSPocoMember<System.Nullable<bool>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_FileSystemCreateWritableOptions()
             : base(
@@ -221,9 +214,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_FileSystemSyncAccessOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.FileSystemSyncAccessOptions>
     {
         // create handlers used to write and read members of Mode
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _w0 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _w0 = new JSPocoMember<string>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _r0 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _r0 = new JSPocoMember<string>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_FileSystemSyncAccessOptions()
             : base(

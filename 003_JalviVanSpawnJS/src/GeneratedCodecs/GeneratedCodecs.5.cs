@@ -1,6 +1,3 @@
-using JalviVan.JSInterop;
-using JalviVan.JSInterop.Codecs;
-using JalviVan.JSInterop.JSTape;
 using JalviVan.SpawnJS;
 using JalviVan.SpawnJS.JSObjects;
 using System.Runtime.CompilerServices;

@@ -1,4 +1,3 @@
-using JalviVan.BackgroundServices.JSMarshal;
 using System.Text.Json;
 using JalviVan.SpawnJS.JSObjects;
 
@@ -242,7 +241,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         }
     }
 
-    sealed class Codec_DocumentTimelineOptions : JSPocoCodec<global::DocumentTimelineOptions>
+    sealed class Codec_DocumentTimelineOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.DocumentTimelineOptions>
     {
         private readonly JSPocoMember<float?> _w0 = new();
         private readonly JSPocoMember<float?> _r0 = new();
@@ -254,7 +253,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         {
         }
 
-        public override void WriteMembers(JSTape tape, global::DocumentTimelineOptions value)
+        public override void WriteMembers(JSTape tape, global::JalviVan.SpawnJS.JSObjects.DocumentTimelineOptions value)
         {
             float? tmp0 = value.OriginTime;
             if (tmp0 is null)
@@ -269,9 +268,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 
         protected override JSSchema[] ReadMemberSchemas() => new[] { _r0.Schema };
 
-        public override global::DocumentTimelineOptions ReadMembers(ref JSTapeReader reader)
+        public override global::JalviVan.SpawnJS.JSObjects.DocumentTimelineOptions ReadMembers(ref JSTapeReader reader)
         {
-            var obj = new global::DocumentTimelineOptions();
+            var obj = new global::JalviVan.SpawnJS.JSObjects.DocumentTimelineOptions();
             float? tmp0 = _r0.Read(ref reader);
             if (tmp0 is not null)
             {

@@ -8,14 +8,7 @@ using System.Buffers;
 using System.Numerics;
 using System.Runtime.InteropServices.JavaScript;
 using System.Text.Json;
-using Microsoft.JSInterop;
-using JalviVan.BlazorJS.JSObjects;
-using JalviVan.BlazorJS.Mapping;
-using JalviVan.BlazorJS.Serialization;
-using JalviVan.BlazorJS.Serialization.Codecs;
 using JalviVan.SpawnJS.JSObjects;
-using static JalviVan.BlazorJS.Internal.GeneratedUnionCodec;
-
 namespace JalviVan.SpawnJS.GeneratedCodecs
 {
     /// <summary>
@@ -24,7 +17,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_FileSystemHandle_FilePermissionsOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.FileSystemHandle.FilePermissionsOptions>
     {
         // create handlers used to write and read members of Mode
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _w0 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _w0 = new JSPocoMember<string>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_FileSystemHandle_FilePermissionsOptions()
             : base(
@@ -52,9 +45,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_FileSystemSyncReadWriteOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.FileSystemSyncReadWriteOptions>
     {
         // create handlers used to write and read members of At
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _w0 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _w0 = new JSPocoMember<System.Nullable<long>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _r0 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _r0 = new JSPocoMember<System.Nullable<long>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_FileSystemSyncReadWriteOptions()
             : base(
@@ -98,24 +91,24 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_FileSystemWriteOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.FileSystemWriteOptions>
     {
         // create handlers used to write and read members of Type
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _w0 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _w0 = new JSPocoMember<string>();
 
         // create handlers used to write and read members of Data
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _w1 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _w1 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
 
         // create handlers used to write and read members of Position
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _w2 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _w2 = new JSPocoMember<System.Nullable<long>>();
 
         // create handlers used to write and read members of Size
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _w3 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _w3 = new JSPocoMember<System.Nullable<long>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _r0 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _r0 = new JSPocoMember<string>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _r1 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>> _r1 = new JSPocoMember<global::JalviVan.SpawnJS.Union<global::JalviVan.SpawnJS.JSObjects.ArrayBuffer, global::JalviVan.SpawnJS.JSObjects.TypedArray, global::JalviVan.SpawnJS.JSObjects.DataView, global::JalviVan.SpawnJS.JSObjects.Blob, global::System.String, byte[]>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _r2 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _r2 = new JSPocoMember<System.Nullable<long>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _r3 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _r3 = new JSPocoMember<System.Nullable<long>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_FileSystemWriteOptions()
             : base(
@@ -192,24 +185,24 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_HapticEffectParams : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.HapticEffectParams>
     {
         // create handlers used to write and read members of Duration
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _w0 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _w0 = new JSPocoMember<double>();
 
         // create handlers used to write and read members of StartDelay
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _w1 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _w1 = new JSPocoMember<double>();
 
         // create handlers used to write and read members of StrongMagnitude
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _w2 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _w2 = new JSPocoMember<double>();
 
         // create handlers used to write and read members of WeakMagnitude
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _w3 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _w3 = new JSPocoMember<double>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _r0 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _r0 = new JSPocoMember<double>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _r1 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _r1 = new JSPocoMember<double>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _r2 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _r2 = new JSPocoMember<double>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<double> _r3 = new JSPocoMember<double>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<double> _r3 = new JSPocoMember<double>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_HapticEffectParams()
             : base(
@@ -302,14 +295,14 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_GeolocationPosition : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.GeolocationPosition>
     {
         // create handlers used to write and read members of Coords
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates> _w0 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates> _w0 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates>();
 
         // create handlers used to write and read members of Timestamp
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime> _w1 = new JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _w1 = new JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates> _r0 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates> _r0 = new JSPocoMember<global::JalviVan.SpawnJS.JSObjects.GeolocationCoordinates>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime> _r1 = new JSPocoMember<global::JalviVan.BlazorJS.EpochDateTime>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _r1 = new JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_GeolocationPosition()
             : base(
@@ -364,14 +357,14 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_GeolocationPositionError : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.GeolocationPositionError>
     {
         // create handlers used to write and read members of Code
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<ushort> _w0 = new JSPocoMember<ushort>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<ushort> _w0 = new JSPocoMember<ushort>();
 
         // create handlers used to write and read members of Message
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _w1 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _w1 = new JSPocoMember<string>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<ushort> _r0 = new JSPocoMember<ushort>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<ushort> _r0 = new JSPocoMember<ushort>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<string> _r1 = new JSPocoMember<string>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<string> _r1 = new JSPocoMember<string>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_GeolocationPositionError()
             : base(
@@ -430,19 +423,19 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_GeolocationOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.GeolocationOptions>
     {
         // create handlers used to write and read members of MaximumAge
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _w0 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _w0 = new JSPocoMember<System.Nullable<long>>();
 
         // create handlers used to write and read members of Timeout
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _w1 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _w1 = new JSPocoMember<System.Nullable<long>>();
 
         // create handlers used to write and read members of EnableHighAccuracy
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _w2 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _w2 = new JSPocoMember<System.Nullable<bool>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _r0 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _r0 = new JSPocoMember<System.Nullable<long>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<long>> _r1 = new JSPocoMember<System.Nullable<long>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<long>> _r1 = new JSPocoMember<System.Nullable<long>>();
 
-        private readonly global::JalviVan.BlazorJS.Serialization.JSPocoMember<System.Nullable<bool>> _r2 = new JSPocoMember<System.Nullable<bool>>();
+        private readonly global::JalviVan.SpawnJS.JSPocoMember<System.Nullable<bool>> _r2 = new JSPocoMember<System.Nullable<bool>>();
 
         public Codec_JalviVan_SpawnJS_JSObjects_GeolocationOptions()
             : base(

@@ -55,7 +55,7 @@ internal static class SpawnJSPocoCodecRegistration
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.CustomEventOptions>(new Codec_JalviVan_SpawnJS_JSObjects_CustomEventOptions());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.ElementCreationOptions>(new Codec_JalviVan_SpawnJS_JSObjects_ElementCreationOptions());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.PIPRequestWindowOptions>(new Codec_JalviVan_SpawnJS_JSObjects_PIPRequestWindowOptions());
-        JSPocoCodecs.Register<global::DocumentTimelineOptions>(new Codec_DocumentTimelineOptions());
+        JSPocoCodecs.Register<global::JalviVan.SpawnJS.JSObjects.DocumentTimelineOptions>(new Codec_DocumentTimelineOptions());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.DOMMatrixInit>(new Codec_JalviVan_SpawnJS_JSObjects_DOMMatrixInit());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.DOMPointInit>(new Codec_JalviVan_SpawnJS_JSObjects_DOMPointInit());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.CheckVisibilityOptions>(new Codec_JalviVan_SpawnJS_JSObjects_CheckVisibilityOptions());
@@ -215,14 +215,6 @@ internal static class SpawnJSPocoCodecRegistration
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUPipelineLayoutDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUPipelineLayoutDescriptor());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUBindGroupLayoutDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUBindGroupLayoutDescriptor());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUShaderModuleDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUShaderModuleDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUCommandEncoderDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUCommandEncoderDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUTextureDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUTextureDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUBindGroupDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUBindGroupDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUQuerySetDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUQuerySetDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUComputePipelineDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUComputePipelineDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPURenderBundleEncoderDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPURenderBundleEncoderDescriptor());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUTexelCopyBufferLayout>(new Codec_JalviVan_SpawnJS_JSObjects_GPUTexelCopyBufferLayout());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUCopyExternalImageSourceInfo>(new Codec_JalviVan_SpawnJS_JSObjects_GPUCopyExternalImageSourceInfo());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUCopyExternalImageDestInfo>(new Codec_JalviVan_SpawnJS_JSObjects_GPUCopyExternalImageDestInfo());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPURenderBundleDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPURenderBundleDescriptor());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUTextureViewDescriptor>(new Codec_JalviVan_SpawnJS_JSObjects_GPUTextureViewDescriptor());
@@ -316,7 +308,6 @@ internal static class SpawnJSPocoCodecRegistration
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPURenderPassColorAttachment>(new Codec_JalviVan_SpawnJS_JSObjects_GPURenderPassColorAttachment());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUStencilFaceState>(new Codec_JalviVan_SpawnJS_JSObjects_GPUStencilFaceState());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUBindGroupLayoutEntry>(new Codec_JalviVan_SpawnJS_JSObjects_GPUBindGroupLayoutEntry());
-        JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.GPUBindGroupEntry>(new Codec_JalviVan_SpawnJS_JSObjects_GPUBindGroupEntry());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.RTCIceServer>(new Codec_JalviVan_SpawnJS_JSObjects_RTCIceServer());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.RTCMediaEncoding>(new Codec_JalviVan_SpawnJS_JSObjects_RTCMediaEncoding());
         JSPocoCodecs.Register<JalviVan.SpawnJS.JSObjects.RTCRtpSenderCapabilityHeaderExtension>(new Codec_JalviVan_SpawnJS_JSObjects_RTCRtpSenderCapabilityHeaderExtension());

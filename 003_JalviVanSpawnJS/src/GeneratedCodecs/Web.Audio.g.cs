@@ -1,8 +1,4 @@
-using JalviVan.BlazorJS;
-using JalviVan.BlazorJS.Marshaling;
-using JalviVan.BlazorJS.Runtime;
 using JalviVan.SpawnJS.JSObjects;
-using JalviVan.SpawnJS.JSTypeOverlays;
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -18,7 +14,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<string?> _r1 = new();
 		private readonly JSPocoMember<object?> _r2 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_AudioContextOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("SampleRate"), JsonNamingPolicy.CamelCase.ConvertName("LatencyHint"), JsonNamingPolicy.CamelCase.ConvertName("SinkId")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("SampleRate"), JsonNamingPolicy.CamelCase.ConvertName("LatencyHint"), JsonNamingPolicy.CamelCase.ConvertName("SinkId")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, AudioContextOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, AudioContextOptions value)
 		{
 			var _v0 = value.SampleRate;
 			if (!_v0.HasValue) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
@@ -27,8 +23,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v2 = value.SinkId;
 			if (_v2 is null) { tape.WriteAbsent(); } else { _w2.Write(tape, _v2); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema};
-		public override AudioContextOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema};
+		public override AudioContextOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.AudioContextOptions();
 			var m0 = _r0.Read(ref reader);
@@ -45,13 +41,13 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<string?> _w0 = new();
 		private readonly JSPocoMember<string?> _r0 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_AudioSinkOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("Type")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("Type")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, AudioSinkOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, AudioSinkOptions value)
 		{
 			var _v0 = value.Type;
 			if (_v0 is null) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema};
-		public override AudioSinkOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema};
+		public override AudioSinkOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.AudioSinkOptions();
 			var m0 = _r0.Read(ref reader);
@@ -72,7 +68,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<System.Collections.Generic.Dictionary<string, double>?> _r3 = new();
 		private readonly JSPocoMember<object?> _r4 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_AudioWorkletNodeOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("NumberOfInputs"), JsonNamingPolicy.CamelCase.ConvertName("NumberOfOutputs"), JsonNamingPolicy.CamelCase.ConvertName("OutputChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ParameterData"), JsonNamingPolicy.CamelCase.ConvertName("ProcessorOptions")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("NumberOfInputs"), JsonNamingPolicy.CamelCase.ConvertName("NumberOfOutputs"), JsonNamingPolicy.CamelCase.ConvertName("OutputChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ParameterData"), JsonNamingPolicy.CamelCase.ConvertName("ProcessorOptions")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, AudioWorkletNodeOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, AudioWorkletNodeOptions value)
 		{
 			var _v0 = value.NumberOfInputs;
 			if (!_v0.HasValue) { tape.WriteNull(); } else { _w0.Write(tape, _v0); }
@@ -85,8 +81,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v4 = value.ProcessorOptions;
 			if (_v4 is null) { tape.WriteNull(); } else { _w4.Write(tape, _v4); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
-		public override AudioWorkletNodeOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
+		public override AudioWorkletNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.AudioWorkletNodeOptions();
 			var m0 = _r0.Read(ref reader);
@@ -121,7 +117,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<string?> _r6 = new();
 		private readonly JSPocoMember<string?> _r7 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_BiquadFilterNodeOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("Type"), "Q", JsonNamingPolicy.CamelCase.ConvertName("Detune"), JsonNamingPolicy.CamelCase.ConvertName("Frequency"), JsonNamingPolicy.CamelCase.ConvertName("Gain"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("Type"), "Q", JsonNamingPolicy.CamelCase.ConvertName("Detune"), JsonNamingPolicy.CamelCase.ConvertName("Frequency"), JsonNamingPolicy.CamelCase.ConvertName("Gain"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, BiquadFilterNodeOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, BiquadFilterNodeOptions value)
 		{
 			var _v0 = value.Type;
 			if (_v0 is null) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
@@ -140,8 +136,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v7 = value.ChannelInterpretation;
 			if (_v7 is null) { tape.WriteAbsent(); } else { _w7.Write(tape, _v7); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema, _r5.Schema, _r6.Schema, _r7.Schema};
-		public override BiquadFilterNodeOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema, _r5.Schema, _r6.Schema, _r7.Schema};
+		public override BiquadFilterNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.BiquadFilterNodeOptions();
 			var m0 = _r0.Read(ref reader);
@@ -176,7 +172,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<string?> _r3 = new();
 		private readonly JSPocoMember<string?> _r4 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_ConvolverNodeOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("Buffer"), JsonNamingPolicy.CamelCase.ConvertName("DisableNormalization"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("Buffer"), JsonNamingPolicy.CamelCase.ConvertName("DisableNormalization"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, ConvolverNodeOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, ConvolverNodeOptions value)
 		{
 			var _v0 = value.Buffer;
 			if (_v0 is null) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
@@ -189,8 +185,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v4 = value.ChannelInterpretation;
 			if (_v4 is null) { tape.WriteAbsent(); } else { _w4.Write(tape, _v4); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
-		public override ConvolverNodeOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
+		public override ConvolverNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.ConvolverNodeOptions();
 			var m0 = _r0.Read(ref reader);
@@ -219,7 +215,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<string?> _r3 = new();
 		private readonly JSPocoMember<string?> _r4 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_DelayNodeOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("DelayTime"), JsonNamingPolicy.CamelCase.ConvertName("MaxDelayTime"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("DelayTime"), JsonNamingPolicy.CamelCase.ConvertName("MaxDelayTime"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, DelayNodeOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, DelayNodeOptions value)
 		{
 			var _v0 = value.DelayTime;
 			if (!_v0.HasValue) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
@@ -232,8 +228,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v4 = value.ChannelInterpretation;
 			if (_v4 is null) { tape.WriteAbsent(); } else { _w4.Write(tape, _v4); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
-		public override DelayNodeOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
+		public override DelayNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.DelayNodeOptions();
 			var m0 = _r0.Read(ref reader);
@@ -260,7 +256,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<ChannelCountMode?> _r2 = new();
 		private readonly JSPocoMember<ChannelInterpretation?> _r3 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_GainNodeOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("Gain"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("Gain"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode"), JsonNamingPolicy.CamelCase.ConvertName("ChannelInterpretation")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, GainNodeOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, GainNodeOptions value)
 		{
 			var _v0 = value.Gain;
 			if (!_v0.HasValue) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
@@ -271,8 +267,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v3 = value.ChannelInterpretation;
 			if (!_v3.HasValue) { tape.WriteAbsent(); } else { _w3.Write(tape, _v3); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema};
-		public override GainNodeOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema};
+		public override GainNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.GainNodeOptions();
 			var m0 = _r0.Read(ref reader);
@@ -295,7 +291,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		private readonly JSPocoMember<int?> _r1 = new();
 		private readonly JSPocoMember<string?> _r2 = new();
 		public Codec_JalviVan_SpawnJS_JSObjects_MediaElementAudioSourceNodeOptions() : base(new string[]{JsonNamingPolicy.CamelCase.ConvertName("MediaElement"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode")}, new string[]{JsonNamingPolicy.CamelCase.ConvertName("MediaElement"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCount"), JsonNamingPolicy.CamelCase.ConvertName("ChannelCountMode")}) { }
-		public override void WriteMembers(global::JalviVan.JSInterop.JSTape tape, MediaElementAudioSourceNodeOptions value)
+		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, MediaElementAudioSourceNodeOptions value)
 		{
 			var _v0 = value.MediaElement;
 			if (_v0 is null) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
@@ -304,8 +300,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 			var _v2 = value.ChannelCountMode;
 			if (_v2 is null) { tape.WriteAbsent(); } else { _w2.Write(tape, _v2); }
 		}
-		protected override global::JalviVan.JSInterop.JSSchema[] ReadMemberSchemas() => new global::JalviVan.JSInterop.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema};
-		public override MediaElementAudioSourceNodeOptions ReadMembers(ref global::JalviVan.JSInterop.JSTapeReader reader)
+		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema};
+		public override MediaElementAudioSourceNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
 		{
 			var p_v0 = new JalviVan.SpawnJS.JSObjects.MediaElementAudioSourceNodeOptions();
 			var m0 = _r0.Read(ref reader);

@@ -1,9 +1,3 @@
-using JalviVan.BlazorJS;
-using JalviVan.BlazorJS.JSObjects;
-using JalviVan.BlazorJS.Reflection;
-using JalviVan.BlazorJS.Serialization;
-using JalviVan.BlazorJS.Serialization.Codecs;
-using JalviVan.BlazorJS.Toolbox;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
@@ -132,7 +126,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     /// </summary>
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_NotificationOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.NotificationOptions>
     {
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _w0 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _w0 = new();
         private readonly JSPocoMember<string> _w1 = new();
         private readonly JSPocoMember<string> _w2 = new();
         private readonly JSPocoMember<string> _w3 = new();
@@ -145,9 +139,9 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<bool?> _w10 = new();
         private readonly JSPocoMember<System.Collections.Generic.List<global::JalviVan.SpawnJS.JSObjects.NotificationAction>> _w11 = new();
         private readonly JSPocoMember<bool?> _w12 = new();
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EpochDateTime> _w13 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _w13 = new();
 
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _r0 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _r0 = new();
         private readonly JSPocoMember<string> _r1 = new();
         private readonly JSPocoMember<string> _r2 = new();
         private readonly JSPocoMember<string> _r3 = new();
@@ -160,7 +154,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<bool?> _r10 = new();
         private readonly JSPocoMember<System.Collections.Generic.List<global::JalviVan.SpawnJS.JSObjects.NotificationAction>> _r11 = new();
         private readonly JSPocoMember<bool?> _r12 = new();
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EpochDateTime> _r13 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _r13 = new();
 
         /// <summary>
         /// Fourteen names, matched by index to _w0.._w13 and _r0.._r13. For example,

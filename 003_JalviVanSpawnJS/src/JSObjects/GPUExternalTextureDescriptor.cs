@@ -35,11 +35,7 @@ namespace JalviVan.SpawnJS.JSObjects
 		/// end https://www.w3.org/TR/webgpu/#gpuexternaltexturedescriptor
 		/// </summary>
 		[SetsRequiredMembers]
-		public GPUExternalTextureDescriptor():this(
-#pragma warning disable
-			// throwaway var to force this constructor down the interop flow
-			default(_Interop_JSObject))
-#pragma warning restore
+		public GPUExternalTextureDescriptor()
 		{
 
 		}

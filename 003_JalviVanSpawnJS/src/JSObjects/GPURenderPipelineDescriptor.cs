@@ -60,7 +60,7 @@ namespace JalviVan.SpawnJS.JSObjects
 		/// end https://www.w3.org/TR/webgpu/#render-pipeline-creation
 		/// </summary>
 		[SetsRequiredMembers]
-		public GPURenderPipelineDescriptor() : this(default(_Interop_JSObject))
+		public GPURenderPipelineDescriptor()
 		{
 		}
 	}

@@ -1,0 +1,10 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class AudioDataAllocationSizeOptions
+    {
+        public int PlaneIndex { get; set; }
+        public int? FrameOffset { get; set; }
+        public int? FrameCount { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class ColorSelectionResult
+    {
+        public string? SRGBHex { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class DocumentTimelineOptions
+    {
+        public float? OriginTime { get; set; }
+    }
+}

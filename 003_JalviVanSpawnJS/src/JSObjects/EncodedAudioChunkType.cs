@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum EncodedAudioChunkType
+    {
+        Key,
+        Delta,
+    }
+}

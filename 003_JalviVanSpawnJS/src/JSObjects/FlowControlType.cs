@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum FlowControlType
+    {
+        None,
+        Hardware,
+    }
+}

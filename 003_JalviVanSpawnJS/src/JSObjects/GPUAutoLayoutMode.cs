@@ -1,0 +1,7 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum GPUAutoLayoutMode
+    {
+        Auto,
+    }
+}

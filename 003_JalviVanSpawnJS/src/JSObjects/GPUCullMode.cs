@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum GPUCullMode
+    {
+        None,
+        Front,
+        Back,
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum GPUIndexFormat
+    {
+        Uint16,
+        Uint32,
+    }
+}

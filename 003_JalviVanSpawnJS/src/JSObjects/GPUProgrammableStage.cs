@@ -1,0 +1,10 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class GPUProgrammableStage
+    {
+        public GPUShaderModule? Module { get; set; }
+        public string? EntryPoint { get; set; }
+        public Dictionary<string, object>? Constants { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class GPUTexelCopyTextureInfo
+    {
+        public GPUTexture? Texture { get; set; }
+        public uint? MipLevel { get; set; }
+        public Union<IEnumerable<uint>, GPUOrigin3DDict>? Origin { get; set; }
+        public EnumString<GPUTextureAspect>? Aspect { get; set; }
+    }
+}

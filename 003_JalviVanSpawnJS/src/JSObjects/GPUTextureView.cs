@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public class GPUTextureView : SpawnJSObject
+    {
+        public GPUTextureView(SpawnJSObjectReference _ref) : base(_ref)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum GPUVertexStepMode
+    {
+        Vertex,
+        Instance,
+    }
+}

@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public class HTMLMediaElement : HTMLElement
+    {
+        public HTMLMediaElement(SpawnJSObjectReference _ref) : base(_ref)
+        {
+        }
+    }
+}

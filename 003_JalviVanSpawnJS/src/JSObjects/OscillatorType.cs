@@ -1,0 +1,11 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum OscillatorType
+    {
+        Sine,
+        Square,
+        Sawtooth,
+        Triangle,
+        Custom,
+    }
+}

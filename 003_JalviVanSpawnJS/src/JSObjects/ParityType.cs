@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum ParityType
+    {
+        None,
+        Even,
+        Odd,
+    }
+}

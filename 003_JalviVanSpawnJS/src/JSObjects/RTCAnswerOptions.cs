@@ -1,0 +1,7 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class RTCAnswerOptions
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public class RTCCertificate : SpawnJSObject
+    {
+        public RTCCertificate(SpawnJSObjectReference _ref) : base(_ref)
+        {
+        }
+    }
+}

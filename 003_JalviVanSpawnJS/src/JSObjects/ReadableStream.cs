@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public class ReadableStream : SpawnJSObject
+    {
+        public ReadableStream(SpawnJSObjectReference _ref) : base(_ref)
+        {
+        }
+    }
+}

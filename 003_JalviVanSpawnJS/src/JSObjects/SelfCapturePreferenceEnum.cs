@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum SelfCapturePreferenceEnum
+    {
+        Include,
+        Exclude,
+    }
+}

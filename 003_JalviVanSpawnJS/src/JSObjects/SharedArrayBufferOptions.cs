@@ -1,0 +1,8 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class SharedArrayBufferOptions
+    {
+        public long? MaxByteLength { get; set; }
+    }
+}

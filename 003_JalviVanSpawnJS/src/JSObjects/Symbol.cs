@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public class Symbol : SpawnJSObject
+    {
+        public Symbol(SpawnJSObjectReference _ref) : base(_ref)
+        {
+        }
+    }
+}

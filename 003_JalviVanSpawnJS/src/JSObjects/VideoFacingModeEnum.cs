@@ -1,0 +1,10 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public enum VideoFacingModeEnum
+    {
+        User,
+        Environment,
+        Left,
+        Right,
+    }
+}

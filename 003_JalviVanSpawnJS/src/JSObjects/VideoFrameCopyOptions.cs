@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    [JSPoco]
+    public partial class VideoFrameCopyOptions
+    {
+        public VideoFrameRect? Rect { get; set; }
+        public List<VideoFrameLayout>? Layout { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace JalviVan.SpawnJS.JSObjects
+{
+    public class WritableStreamDefaultController : SpawnJSObject
+    {
+        public WritableStreamDefaultController(SpawnJSObjectReference _ref) : base(_ref)
+        {
+        }
+    }
+}
