@@ -13,3 +13,8 @@ Console.WriteLine($"<{input.TagName.ToLowerInvariant()} type=\"{input.Type}\"> h
 
 Union<string, int> size = int.Parse(input.Value);
 Console.WriteLine(size.Match(text => $"size is the text \"{text}\"", number => $"size is the number {number}"));
+
+// A browser API dictionary goes to JS through its codec: unset members are left out, enums go as their JS strings.
+var options = new OscillatorNodeOptions { Type = OscillatorType.Sawtooth, Frequency = 440, ChannelCount = 1 };
+var oscillator = (JsObject)js.ToJS(options)!;
+Console.WriteLine($"OscillatorNodeOptions in JS: type={oscillator["type"]} frequency={oscillator["frequency"]} detune set: {oscillator.HasOwn("detune")}");

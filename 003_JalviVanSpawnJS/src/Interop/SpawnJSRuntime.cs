@@ -111,6 +111,7 @@ namespace JalviVan.SpawnJS
             }
             var type = value.GetType();
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(EnumString<>)) return value.ToString();
+            if (JSPocoCodecs.Get(type) is { } codec) return ToJS(codec.ToJS(value));
             var result = Host.CreateObject();
             foreach (var p in JSProperties(type))
             {

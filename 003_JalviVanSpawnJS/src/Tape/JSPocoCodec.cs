@@ -11,6 +11,7 @@ namespace JalviVan.SpawnJS
         JSSchema Schema { get; }
         void WriteObject(JSTape tape, object value);
         object? ReadObject(ref JSTapeReader reader);
+        object? ToJS(object value);
     }
 
     /// <summary>
@@ -94,6 +95,7 @@ namespace JalviVan.SpawnJS
 
         void IJSPocoCodec.WriteObject(JSTape tape, object value) => Write(tape, (T)value);
         object? IJSPocoCodec.ReadObject(ref JSTapeReader reader) => Read(ref reader);
+        object? IJSPocoCodec.ToJS(object value) => ToJS((T)value);
     }
 
     /// <summary>
