@@ -1,6 +1,8 @@
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 
 namespace JalviVan.SpawnJS
 {
@@ -100,8 +102,16 @@ namespace JalviVan.SpawnJS
 
         public override void Write(JSTape tape, object value)
         {
-            if (value.GetType() == typeof(object)) { tape.BeginObject(new JSShape(System.Array.Empty<string>())); tape.End(); }
-            else For(value.GetType()).Write(tape, value);
+            var converter = For(value.GetType());
+            if (converter is not (CodecConverter or AnyConverter) || JSPocoCodecs.Get(value.GetType()) != null) { converter.Write(tape, value); return; }
+            // A class without a codec (an anonymous object, say) goes as a plain object of its
+            // public properties, by their JSON names; null properties are left out.
+            var properties = value.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.GetCustomAttribute<JsonIgnoreAttribute>()?.Condition != JsonIgnoreCondition.Always).ToArray();
+            tape.BeginObject(new JSShape(properties.Select(p => p.GetCustomAttribute<JsonPropertyNameAttribute>()?.Name ?? JsonNamingPolicy.CamelCase.ConvertName(p.Name)).ToArray()));
+            foreach (var p in properties)
+                if (p.GetValue(value) is { } v) Write(tape, v); else tape.WriteAbsent();
+            tape.End();
         }
 
         public override object? Read(ref JSTapeReader reader)
