@@ -182,9 +182,9 @@ namespace JalviVan.SpawnJS
             return result;
         }
 
-        static IEnumerable<PropertyInfo> JSProperties(Type type)
+        internal static IEnumerable<PropertyInfo> JSProperties(Type type)
             => type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.GetCustomAttribute<JsonIgnoreAttribute>()?.Condition != JsonIgnoreCondition.Always);
 
-        static string JSName(PropertyInfo p) => p.GetCustomAttribute<JsonPropertyNameAttribute>()?.Name ?? JsonNamingPolicy.CamelCase.ConvertName(p.Name);
+        internal static string JSName(PropertyInfo p) => p.GetCustomAttribute<JsonPropertyNameAttribute>()?.Name ?? JsonNamingPolicy.CamelCase.ConvertName(p.Name);
     }
 }

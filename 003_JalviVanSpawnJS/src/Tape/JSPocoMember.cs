@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Reflection;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace JalviVan.SpawnJS
 {
@@ -106,9 +104,8 @@ namespace JalviVan.SpawnJS
             if (converter is not (CodecConverter or AnyConverter) || JSPocoCodecs.Get(value.GetType()) != null) { converter.Write(tape, value); return; }
             // A class without a codec (an anonymous object, say) goes as a plain object of its
             // public properties, by their JSON names; null properties are left out.
-            var properties = value.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && p.GetCustomAttribute<JsonIgnoreAttribute>()?.Condition != JsonIgnoreCondition.Always).ToArray();
-            tape.BeginObject(new JSShape(properties.Select(p => p.GetCustomAttribute<JsonPropertyNameAttribute>()?.Name ?? JsonNamingPolicy.CamelCase.ConvertName(p.Name)).ToArray()));
+            var properties = SpawnJSRuntime.JSProperties(value.GetType()).ToArray();
+            tape.BeginObject(new JSShape(properties.Select(SpawnJSRuntime.JSName).ToArray()));
             foreach (var p in properties)
                 if (p.GetValue(value) is { } v) Write(tape, v); else tape.WriteAbsent();
             tape.End();
