@@ -83,8 +83,9 @@ namespace JalviVan.SpawnJS
         /// <summary>
         /// A .NET value as a JS value: numbers as double, EnumString as its string, EpochDateTime as
         /// milliseconds, unions as the value they hold, wrappers as their object, callbacks as
-        /// functions, Tasks as promises, lists as arrays, dictionaries and other classes as plain
-        /// objects (members by their JSON name, null members left out).
+        /// functions, Tasks as promises, lists as arrays, data classes with a registered codec as
+        /// that codec writes them, dictionaries and other classes as plain objects (members by
+        /// their JSON name, null members left out).
         /// </summary>
         public object? ToJS(object? value)
         {
