@@ -1,9 +1,3 @@
-using JalviVan.BlazorJS;
-using JalviVan.BlazorJS.JSObjects;
-using JalviVan.BlazorJS.Reflection;
-using JalviVan.BlazorJS.Serialization;
-using JalviVan.BlazorJS.Serialization.Codecs;
-using JalviVan.BlazorJS.Toolbox;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Diagnostics.CodeAnalysis;
@@ -132,7 +126,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
     /// </summary>
     internal sealed class Codec_JalviVan_SpawnJS_JSObjects_NotificationOptions : JSPocoCodec<global::JalviVan.SpawnJS.JSObjects.NotificationOptions>
     {
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _w0 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _w0 = new();
         private readonly JSPocoMember<string> _w1 = new();
         private readonly JSPocoMember<string> _w2 = new();
         private readonly JSPocoMember<string> _w3 = new();
@@ -147,7 +141,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         private readonly JSPocoMember<bool?> _w12 = new();
         private readonly JSPocoMember<global::JalviVan.SpawnJS.EpochDateTime> _w13 = new();
 
-        private readonly JSPocoMember<global::JalviVan.BlazorJS.Toolbox.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _r0 = new();
+        private readonly JSPocoMember<global::JalviVan.SpawnJS.EnumString<global::JalviVan.SpawnJS.JSObjects.NotificationDirection>> _r0 = new();
         private readonly JSPocoMember<string> _r1 = new();
         private readonly JSPocoMember<string> _r2 = new();
         private readonly JSPocoMember<string> _r3 = new();
