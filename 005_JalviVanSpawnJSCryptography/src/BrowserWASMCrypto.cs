@@ -1,4 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
 using JalviVan.SpawnJS.Cryptography.BrowserWASM;
 using JalviVan.SpawnJS.Cryptography.DotNet;
 using JalviVan.SpawnJS.JSObjects;

@@ -74,6 +74,13 @@ namespace BrowserJS
 
             _uint8ArrayPrototype = new JsObject()
                 .Method("slice", (self, a) => NewUint8Array(Range((JsUint8Array)self, a).ToArray()))
+                .Method("set", (self, a) =>
+                {
+                    var view = (JsUint8Array)self;
+                    GetBytes(a[0]!).CopyTo(view.Span[(int)Convert.ToDouble(a.ElementAtOrDefault(1) ?? 0.0)..]);
+                    return null;
+                })
+                .Method("fill", (self, a) => { ((JsUint8Array)self).Span.Fill((byte)Convert.ToDouble(a[0])); return self; })
                 .Method("subarray", (self, a) =>
                 {
                     var view = (JsUint8Array)self;
