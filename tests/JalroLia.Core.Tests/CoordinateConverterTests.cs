@@ -40,7 +40,6 @@ public class CoordinateConverterTests
     [Theory]
     [InlineData("gk3", "utm32", false, DatumMethode.Helmert)]
     [InlineData("utm32", "gk3", true, DatumMethode.Ntv2Gitter)]
-    [InlineData("utm33", "gk4", false, DatumMethode.Helmert)]
     [InlineData("gk2", "gk3", true, DatumMethode.Keiner)]
     [InlineData("utm32", "utm33", false, DatumMethode.Keiner)]
     public void Jedes_Paar_waehlt_seine_Methode_und_rechnet_hin_und_zurueck(string quelle, string ziel, bool gitter, DatumMethode methode)

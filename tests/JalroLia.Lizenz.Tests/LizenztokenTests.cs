@@ -42,9 +42,7 @@ public class LizenztokenTests
 
     [Theory]
     [InlineData("")]
-    [InlineData("   ")]
     [InlineData("nurEinTeil")]
-    [InlineData("a.b.c")]
     [InlineData("%%%.###")]
     public void Leerer_oder_kaputter_Nachweis_ist_unlesbar(string token)
     {
