@@ -343,7 +343,7 @@ namespace JalviVan.SpawnJS
         public override JSSchema Schema => Codec.Schema;
         public override bool Accepts(JSTapeEntry entry) => entry.Op == JSTapeOp.BeginObject;
         public override void Write(JSTape tape, object value) => Codec.WriteObject(tape, value);
-        public override object? Read(ref JSTapeReader reader) => Codec.ReadObject(ref reader);
+        public override object? Read(ref JSTapeReader reader) => IsNull(ref reader) ? null : Codec.ReadObject(ref reader);
     }
 
     /// <summary>
