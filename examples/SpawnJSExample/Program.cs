@@ -18,3 +18,5 @@ Console.WriteLine(size.Match(text => $"size is the text \"{text}\"", number => $
 var options = new OscillatorNodeOptions { Type = OscillatorType.Sawtooth, Frequency = 440, ChannelCount = 1 };
 var oscillator = (JsObject)js.ToJS(options)!;
 Console.WriteLine($"OscillatorNodeOptions in JS: type={oscillator["type"]} frequency={oscillator["frequency"]} detune set: {oscillator.HasOwn("detune")}");
+var back = JSPocoCodecs.Get<OscillatorNodeOptions>()!.FromTape(JSPocoCodecs.Get<OscillatorNodeOptions>()!.ToTape(options))!;
+Console.WriteLine($"read back through the codec: type={back.Type} frequency={back.Frequency} detune set: {back.Detune.HasValue}");
