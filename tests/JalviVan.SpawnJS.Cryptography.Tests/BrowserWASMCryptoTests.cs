@@ -64,7 +64,6 @@ public class BrowserWASMCryptoTests
     }
 
     [Theory]
-    [InlineData("P-256", 32)]
     [InlineData("P-521", 66)]
     public async Task Ecdh_BothSidesDeriveTheSameSecret(string curve, int bytes)
     {

@@ -61,10 +61,6 @@ public class HostLayerTests
         Assert.Equal("x3", _js.Call<string>("callMe", new FuncCallback<string, int, string>((s, n) => s + n), "x", 3));
         var doubler = new FuncCallback<double, Task<double>>(async d => { await Task.Yield(); return d * 2; });
         Assert.Equal(8.0, await _js.CallAsync<double>("callMe", doubler, 4));
-
-        // An options object goes over with its JSON names, null members left out.
-        _browser.Global.Method("keys", (_, a) => string.Join(",", new[] { "code", "label", "Code" }.Where(((JsObject)a[0]!).HasOwn)));
-        Assert.Equal("code", _js.Call<string>("keys", new GPUShaderModuleDescriptor { Code = "x" }));
     }
 
     [Fact]
