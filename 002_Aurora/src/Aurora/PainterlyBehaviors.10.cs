@@ -7,20 +7,13 @@ using System.Threading.Tasks;
 
 using Grasshopper;
 
-using Grasshopper.GUI;
-using Grasshopper.GUI.Canvas;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Data;
-using Grasshopper.Kernel.Geometry;
 using Grasshopper.Kernel.Special;
-using Grasshopper.Kernel.Types;
 
 using Rhino;
-using Rhino.Commands;
 using Rhino.Display;
 using Rhino.Geometry;
 using Rhino.Input;
-using Rhino.Input.Custom;
 
 using ghgl;
 

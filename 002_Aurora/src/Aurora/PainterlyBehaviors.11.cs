@@ -13,7 +13,6 @@ using ILGPU.Runtime;
 using Rhino;
 using PainterlyExpansion.PainterlyTypes;
 using PainterlyExpansion.PainterlyGPU;
-using Grasshopper.Rhinoceros;
 using Aurora.Utilities;
 using Aurora.MeshCore;
 

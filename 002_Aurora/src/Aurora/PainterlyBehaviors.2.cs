@@ -11,19 +11,15 @@ using Rhino;
 using Rhino.Display;
 using Rhino.Geometry;
 using Rhino.Geometry.Intersect;
-using Rhino.PlugIns;
 using Rhino.Input;
-using Rhino.Input.Custom;
 using Rhino.UI;
 using Grasshopper;
 using GH_IO;
 using GH_IO.Serialization;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Types;
 using System.Runtime.CompilerServices;
 using System.Runtime;
 using System.Windows.Forms;
-using Ed;
 using Eto;
 using Eto.Forms;
 
@@ -560,7 +556,7 @@ namespace Aurora
                                                 AppendMessageBlock(dsb, eM, 1);
                                             }
 
-                                            if (_diagnosticsMode >= DiagnosticsMode.Verbose)
+                                            if (_diagnosticsMode >= DiagnosticsMode.Extended)
                                             {
                                                 string verboseDiagnostics = DiagVerboseSnapshot();
                                                 if (!string.IsNullOrEmpty(verboseDiagnostics))

@@ -4,23 +4,15 @@ using System.Linq;
 
 using GH_IO.Serialization;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Special;
-using Grasshopper.Kernel.Types;
-using Grasshopper.Kernel.Geometry;
-using Grasshopper.Documentation;
-using Grasshopper.GUI.Canvas;
-using Grasshopper.GUI;
 
 
 using Eto.Drawing;
 using Eto.Forms;
 
 using Rhino;
-using Rhino.Commands;
 using Rhino.Display;
 using Rhino.UI;
-using Rhino.UI.Controls;
 using Rhino.Geometry;
 using Rhino.DocObjects;
 using Rhino.Collections;

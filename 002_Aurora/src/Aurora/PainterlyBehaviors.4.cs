@@ -1,17 +1,6 @@
 using Eto.Forms;
-using ghgl = Ed.Eto.ComponentGL;
-using ghglv = Ed.Eto.ComponentGLVisitor;
-using ghsd = Ed.Eto.SD;
 using Grasshopper;
-using Grasshopper.GUI;
-using Grasshopper.GUI.Canvas;
-using Grasshopper.GUI.Gradient;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Attributes;
-using Grasshopper.Kernel.Data;
-using Grasshopper.Kernel.Geometry.Voronoi;
-using Grasshopper.Kernel.Types;
-using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Special;
 
 using gh0 = Grasshopper.Kernel;
@@ -48,13 +37,8 @@ using System.Security.Cryptography;
 
 using Aurora.PainterlyTypes;
 using Aurora.PainterlyTypes.PainterlyMeshTypes;
-using Aurora.PainterlyHelperMethods;
-using Aurora.PainterlyTypes.PainterlyComponentTypes;
-using PainterlyExpansion.PainterlyHelperMethods;
 using PainterlyExpansion.PainterlyTypes;
-using PainterlyExpansion.PainterlyTypes.PainterlyComponentTypes;
 using Aurora.Utilities;
-using Aurora.Debug;
 using Aurora.GpuDisplay;
 
 

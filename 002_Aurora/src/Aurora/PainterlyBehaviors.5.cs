@@ -23,7 +23,6 @@ using Aurora.Utilities;
 
 using UserInputKernels = Aurora.PainterlyGPU.UserInputKernels;
 using Color = System.Drawing.Color;
-using AImage = Aurora.Utilities.Image;
 using System.Text;
 
 namespace Aurora

@@ -1,12 +1,9 @@
 using Aurora.PainterlyTypes;
 using ghgl;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Types;
 using PainterlyExpansion;
-using PainterlyExpansion.Behaviours.Primitive;
 using PainterlyExpansion.PainterlyGPU;
 using PainterlyExpansion.PainterlyTypes;
-using PainterlyExpansion.UI;
 using Rhino.Display;
 using Rhino.DocObjects;
 using Rhino.Geometry;

@@ -12,19 +12,14 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Drawing;
-using PainterlyExpansion.MeshProcessing;
 using PainterlyExpansion.PainterlyGPU;
 using PainterlyExpansion.PainterlyTypes;
-using static PainterlyExpansion.PainterlyTypes.PainterlyTypes;
 using Aurora;
 using Aurora.Utilities;
 using Aurora.PainterlyTypes;
 using Aurora.PainterlyTypes.PainterlyMeshTypes.Topology;
 using Aurora.PainterlyTypes.PainterlyMeshTypes;
-using Aurora.PainterlyTypes.PainterlyMeshTypes.TopologyFingerprinting.EdgeTopology;
 using Aurora.MeshCore;
-using Aurora.PainterlyTypes.PainterlyMeshTypes.Solve;
-using PainterlyExpansion.PainterlyVisualization.Rendering.Display;
 using ILGPU.Runtime;
 
 namespace Aurora

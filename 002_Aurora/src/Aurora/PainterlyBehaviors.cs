@@ -89,7 +89,7 @@ namespace Aurora
 
         public static AuroraSimulation painterlyMesh;
 
-        public static PainterlyGPU.PGPU _lastContext;
+        public static PainterlyExpansion.PainterlyGPU.PGPU _lastContext;
         public static Vector3[] _lastVecs;
         public static Vector3[] _AsynclastVecs;
 
@@ -594,7 +594,7 @@ namespace Aurora
             }
         }
 
-        private static string BuildOverheadHintsDiagnostics(PainterlyGPU.PainterlyCompute pCompute, GpuDisplay.GpuDisplayManager gpuDisplayManager)
+        private static string BuildOverheadHintsDiagnostics(PainterlyExpansion.PainterlyGPU.PainterlyCompute pCompute, GpuDisplay.GpuDisplayManager gpuDisplayManager)
         {
             StringBuilder sb = new StringBuilder(512);
             bool hasSection = false;

@@ -1,6 +1,6 @@
 using Rhino;
 using Rhino.Display;
-using ghgl.GLSLViewModel;
+using static ghgl.GLSLViewModel;
 using ILGPU;
 using ILGPU.Runtime;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using PainterlyExpansion.PainterlyTypes;
-using PainterlyExpansion.Shared.Fam;
 using Rhino.Geometry;
 
 namespace Aurora.MeshCore

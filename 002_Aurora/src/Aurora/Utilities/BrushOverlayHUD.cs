@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Grasshopper.Kernel.Types;
 using Rhino;
 using Rhino.Display;
-using ghgl = global::Grasshopper.Kernel.GH_ComponentServer.GLComponent;
 using Rhino.Geometry;
 using System.Drawing;
 using System.Windows.Forms;

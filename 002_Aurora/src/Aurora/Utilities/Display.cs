@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Rhino.Geometry;
-using PainterlyExpansion.Comps;
 using System.Collections.Immutable;
 using Rhino;
 using Grasshopper;

@@ -1,17 +1,13 @@
 using System;
-using DDF = Aurora.Diagnostics.DifferentialDiagnosticsManager;
 using ILGPU;
 using ILGPU.Runtime;
 using ILGPU.Algorithms;
 using ILGPU.Backends;
 using ILGPU.Backends.PTX;
-using Aurora.Diagnostics;
 using Aurora.Utilities;
 using Aurora.PainterlyGPU;
 using System.Runtime.CompilerServices;
 using Vector3 = PainterlyExpansion.PainterlyTypes.Vector3;
-using Vector2 = PainterlyExpansion.PainterlyTypes.Vector2;
-using Matrix4x4 = PainterlyExpansion.PainterlyTypes.Matrix4x4;
 using HalfEdgeGPU = PainterlyExpansion.PainterlyTypes.HalfEdgeGPU;
 using PainterlyExpansion.PainterlyTypes;
 

@@ -1,4 +1,5 @@
 using System;
+using ILGPU;
 using ILGPU.Runtime;
 using PainterlyExpansion.PainterlyTypes;
 

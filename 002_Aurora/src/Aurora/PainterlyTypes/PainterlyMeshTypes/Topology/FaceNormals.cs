@@ -1,5 +1,6 @@
 using System;
 
+using ILGPU;
 using ILGPU.Runtime;
 
 using PainterlyExpansion.PainterlyTypes;

@@ -2,7 +2,6 @@ using ILGPU;
 using ILGPU.Runtime;
 using ILGPU.Algorithms;
 using Rhino.Geometry;
-using PainterlyExpansion.PainterlyCore;
 using System;
 using System.Collections.Generic;
 using System.Collections.Immutable;
