@@ -6,13 +6,11 @@ namespace GH_IO.Serialization
     public interface GH_IWriter
     {
         void SetInt32(string itemName, int itemValue);
-        void SetBoolean(string itemName, bool itemValue);
     }
 
     public interface GH_IReader
     {
         bool TryGetInt32(string itemName, ref int value);
-        bool TryGetBoolean(string itemName, ref bool value);
     }
 
     /// <summary>One archive chunk: what a writer stores, a reader finds.</summary>
@@ -21,10 +19,8 @@ namespace GH_IO.Serialization
         private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
 
         public void SetInt32(string itemName, int itemValue) => _items[itemName] = itemValue;
-        public void SetBoolean(string itemName, bool itemValue) => _items[itemName] = itemValue;
 
         public bool TryGetInt32(string itemName, ref int value) => TryGet(itemName, ref value);
-        public bool TryGetBoolean(string itemName, ref bool value) => TryGet(itemName, ref value);
 
         private bool TryGet<T>(string itemName, ref T value)
         {

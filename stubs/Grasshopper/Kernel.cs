@@ -24,8 +24,6 @@ namespace Grasshopper.Kernel
     public abstract class GH_DocumentObject
     {
         public string Name { get; set; }
-        public string NickName { get; set; }
-        public string Description { get; set; }
         internal GH_Document Document { get; set; }
         /// <summary>True while the object waits for the next solution.</summary>
         public bool Expired { get; internal set; } = true;
@@ -53,7 +51,7 @@ namespace Grasshopper.Kernel
     {
         public GH_Param(string name, string nickname, string description, GH_ParamAccess access)
         {
-            Name = name; NickName = nickname; Description = description; Access = access;
+            Name = name; Access = access;
         }
 
         public GH_ParamAccess Access { get; }
@@ -149,13 +147,11 @@ namespace Grasshopper.Kernel
     {
         protected GH_Component(string name, string nickname, string description, string category, string subCategory)
         {
-            Name = name; NickName = nickname; Description = description; Category = category; SubCategory = subCategory;
+            Name = name;
             RegisterInputParams(new GH_InputParamManager(Params.Input));
             RegisterOutputParams(new GH_OutputParamManager(Params.Output));
         }
 
-        public string Category { get; }
-        public string SubCategory { get; }
         public GH_ComponentParamServer Params { get; } = new GH_ComponentParamServer();
         /// <summary>The text Grasshopper shows under the component.</summary>
         public string Message { get; set; }

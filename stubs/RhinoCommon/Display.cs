@@ -9,8 +9,10 @@ namespace Rhino.Display
 {
     public class RhinoView
     {
-        public RhinoViewport ActiveViewport { get; set; } = new RhinoViewport();
-        public Rectangle ClientRectangle { get; set; }
+        /// <summary>Where the view sits on the screen.</summary>
+        public Rectangle ScreenRectangle { get; set; }
+
+        public System.Drawing.Point ScreenToClient(System.Drawing.Point screenPoint) => new System.Drawing.Point(screenPoint.X - ScreenRectangle.X, screenPoint.Y - ScreenRectangle.Y);
     }
 
     public class RhinoViewport
@@ -75,7 +77,5 @@ namespace Rhino.Display
 
     public class DisplayMaterial
     {
-        public Color Diffuse { get; set; } = Color.White;
-        public double Transparency { get; set; }
     }
 }

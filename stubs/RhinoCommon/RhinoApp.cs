@@ -1,7 +1,6 @@
 // Stands in for RhinoCommon's Rhino.RhinoApp and Rhino.RhinoDoc (the Rhino host application), beyond what Rhino3dm serves.
 // There is no Rhino here: Idle is raised by whoever plays the host, UI-thread calls run at once.
 using System;
-using Rhino.Display;
 
 namespace Rhino
 {
@@ -22,12 +21,5 @@ namespace Rhino
         public static RhinoDoc ActiveDoc { get; set; }
 
         public UnitSystem ModelUnitSystem { get; set; } = UnitSystem.Millimeters;
-
-        public ViewTable Views { get; } = new ViewTable();
-    }
-
-    public class ViewTable
-    {
-        public RhinoView ActiveView { get; set; }
     }
 }

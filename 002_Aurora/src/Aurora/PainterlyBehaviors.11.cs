@@ -98,7 +98,8 @@ namespace Aurora
         {
             Production = 0,
             Sampled = 1,
-            Full = 2
+            Full = 2,
+            Diagnostic = 3
         }
     }
 }

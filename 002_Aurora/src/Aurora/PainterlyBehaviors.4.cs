@@ -325,7 +325,7 @@ namespace Aurora
                 return Array.Empty<int>();
             }
 
-            Topology.PainterlyVertexList runtimeVertices = painterlyMesh?.pCompute?.painterlyMesh?.Vertices;
+            PainterlyTypes.PainterlyMeshTypes.Topology.PainterlyVertexList runtimeVertices = painterlyMesh?.pCompute?.painterlyMesh?.Vertices;
             int[,] connectedVertices = null;
             int[] connectedCounts = null;
             if (runtimeVertices != null)
@@ -470,7 +470,7 @@ namespace Aurora
                 return false;
             }
 
-            Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
+            PainterlyTypes.PainterlyMeshTypes.Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
             if (runtimeDense == null)
             {
                 _gpuDisplayManager.MainMeshBuffers.AppendDebugTrace("AsyncFinalize fail runtimeDense-null");
@@ -514,7 +514,7 @@ namespace Aurora
                 _gpuDisplayManager.MainMeshVertexCount != previewSource.Vertices.Count;
 
             Accelerator activeAccelerator = painterlyMesh?.pCompute?.Accelerator;
-            Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
+            PainterlyTypes.PainterlyMeshTypes.Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
             bool hasReusableInteropFrame =
                 runtimeDense != null &&
                 activeAccelerator != null &&

@@ -62,7 +62,7 @@ namespace Aurora
                     try
                     {
                         currentStage = "Input Mesh Cleaning Start";
-                        FaceAdjacencyInputAudit? fastAudit = null;
+                        FastResetMeshAudit fastAudit = null;
                         bool topologyCollapseLikely = false;
                         bool topologyMutatedDuringClean = false;
                         bool structuralCleanupRan = false;
@@ -91,7 +91,7 @@ namespace Aurora
 
                         runCleanupStep("Fast Audit", true, () =>
                         {
-                            fastAudit = startingMesh.AuditFaceAdjacencyInput();
+                            fastAudit = AuditMeshForFastReset(startingMesh, resetValidationMode);
                         });
 
                         bool shouldRunRemoveDegenerateSearch = fastAudit != null &&

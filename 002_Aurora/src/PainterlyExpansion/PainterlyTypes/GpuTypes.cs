@@ -13,6 +13,8 @@ namespace PainterlyExpansion.PainterlyTypes
             this.y = y;
             this.z = z;
         }
+
+        public static int3 operator +(int3 a, int3 b) => new int3(a.x + b.x, a.y + b.y, a.z + b.z);
     }
 
     /// <summary>
