@@ -9,6 +9,5 @@ namespace Aurora
         public Curve curve;
         public Color color;
         public int thickness;
-
     }
 }
