@@ -13,7 +13,6 @@ using ILGPU.Runtime;
 using Rhino;
 using PainterlyExpansion.PainterlyTypes;
 using PainterlyExpansion.PainterlyGPU;
-using Grasshopper.Rhinoceros;
 using Aurora.Utilities;
 using Aurora.MeshCore;
 
@@ -99,7 +98,8 @@ namespace Aurora
         {
             Production = 0,
             Sampled = 1,
-            Full = 2
+            Full = 2,
+            Diagnostic = 3
         }
     }
 }

@@ -1,17 +1,6 @@
 using Eto.Forms;
-using ghgl = Ed.Eto.ComponentGL;
-using ghglv = Ed.Eto.ComponentGLVisitor;
-using ghsd = Ed.Eto.SD;
 using Grasshopper;
-using Grasshopper.GUI;
-using Grasshopper.GUI.Canvas;
-using Grasshopper.GUI.Gradient;
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Attributes;
-using Grasshopper.Kernel.Data;
-using Grasshopper.Kernel.Geometry.Voronoi;
-using Grasshopper.Kernel.Types;
-using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Special;
 
 using gh0 = Grasshopper.Kernel;
@@ -48,13 +37,8 @@ using System.Security.Cryptography;
 
 using Aurora.PainterlyTypes;
 using Aurora.PainterlyTypes.PainterlyMeshTypes;
-using Aurora.PainterlyHelperMethods;
-using Aurora.PainterlyTypes.PainterlyComponentTypes;
-using PainterlyExpansion.PainterlyHelperMethods;
 using PainterlyExpansion.PainterlyTypes;
-using PainterlyExpansion.PainterlyTypes.PainterlyComponentTypes;
 using Aurora.Utilities;
-using Aurora.Debug;
 using Aurora.GpuDisplay;
 
 
@@ -341,7 +325,7 @@ namespace Aurora
                 return Array.Empty<int>();
             }
 
-            Topology.PainterlyVertexList runtimeVertices = painterlyMesh?.pCompute?.painterlyMesh?.Vertices;
+            PainterlyTypes.PainterlyMeshTypes.Topology.PainterlyVertexList runtimeVertices = painterlyMesh?.pCompute?.painterlyMesh?.Vertices;
             int[,] connectedVertices = null;
             int[] connectedCounts = null;
             if (runtimeVertices != null)
@@ -486,7 +470,7 @@ namespace Aurora
                 return false;
             }
 
-            Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
+            PainterlyTypes.PainterlyMeshTypes.Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
             if (runtimeDense == null)
             {
                 _gpuDisplayManager.MainMeshBuffers.AppendDebugTrace("AsyncFinalize fail runtimeDense-null");
@@ -530,7 +514,7 @@ namespace Aurora
                 _gpuDisplayManager.MainMeshVertexCount != previewSource.Vertices.Count;
 
             Accelerator activeAccelerator = painterlyMesh?.pCompute?.Accelerator;
-            Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
+            PainterlyTypes.PainterlyMeshTypes.Behaviour.DensePreviewDisplayState runtimeDense = painterlyMesh?.pCompute?.painterlyMesh?.DensePreview;
             bool hasReusableInteropFrame =
                 runtimeDense != null &&
                 activeAccelerator != null &&

@@ -12,19 +12,14 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Drawing;
-using PainterlyExpansion.MeshProcessing;
 using PainterlyExpansion.PainterlyGPU;
 using PainterlyExpansion.PainterlyTypes;
-using static PainterlyExpansion.PainterlyTypes.PainterlyTypes;
 using Aurora;
 using Aurora.Utilities;
 using Aurora.PainterlyTypes;
 using Aurora.PainterlyTypes.PainterlyMeshTypes.Topology;
 using Aurora.PainterlyTypes.PainterlyMeshTypes;
-using Aurora.PainterlyTypes.PainterlyMeshTypes.TopologyFingerprinting.EdgeTopology;
 using Aurora.MeshCore;
-using Aurora.PainterlyTypes.PainterlyMeshTypes.Solve;
-using PainterlyExpansion.PainterlyVisualization.Rendering.Display;
 using ILGPU.Runtime;
 
 namespace Aurora
@@ -67,7 +62,7 @@ namespace Aurora
                     try
                     {
                         currentStage = "Input Mesh Cleaning Start";
-                        FaceAdjacencyInputAudit? fastAudit = null;
+                        FastResetMeshAudit fastAudit = null;
                         bool topologyCollapseLikely = false;
                         bool topologyMutatedDuringClean = false;
                         bool structuralCleanupRan = false;
@@ -96,7 +91,7 @@ namespace Aurora
 
                         runCleanupStep("Fast Audit", true, () =>
                         {
-                            fastAudit = startingMesh.AuditFaceAdjacencyInput();
+                            fastAudit = AuditMeshForFastReset(startingMesh, resetValidationMode);
                         });
 
                         bool shouldRunRemoveDegenerateSearch = fastAudit != null &&
