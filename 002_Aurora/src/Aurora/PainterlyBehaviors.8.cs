@@ -604,7 +604,7 @@ namespace Aurora
                     #region Create Topology
 
                     currentStage = "Topology Start";
-                    PainterlyBehaviors.calculateTopology = true;
+                    calculateTopology = true;
                     PostResetStatus(statusUpdate, "Building topology and vertex arrays", resetTimer, 18.0);
                     token.ThrowIfCancellationRequested();
                     activeHE = new List<int>();
