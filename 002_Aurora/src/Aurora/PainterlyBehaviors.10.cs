@@ -339,12 +339,12 @@ namespace Aurora
                                             error = false;
                                             if (moveIndices.Length > 0 && !usingRetainedDisplayVerts && !skipHostMeshFamilyPreview)
                                             {
-                                                pCompute.CalculateDirtyVertexNormals(kernelCluster, moveIndices, syncMoveVerts: true);
+                                                pCompute.CalculateDirtyVertexNormals(kernelCluster, moveIndices, copyToCpu: true);
                                                 st.Stop();
                                                 DiagVerboseAppend($"\nVertex Normal Calculation Time: {st.ElapsedMilliseconds}ms");
                                                 st.Restart();
 
-                                                pCompute.GatherDirtyVertexData(userInputKernels, moveIndices.Length, syncMoveVerts: true);
+                                                pCompute.GatherDirtyVertexData(userInputKernels, moveIndices.Length, updateHostNormals: true);
                                                 st.Stop();
                                                 DiagVerboseAppend($"\nDirty Vertex Gather Time: {st.ElapsedMilliseconds}ms");
                                                 st.Restart();
@@ -377,7 +377,7 @@ namespace Aurora
                                                 {
                                                     if (!usingRetainedDisplayVerts)
                                                     {
-                                                        pCompute.CalculateDirtyVertexNormals(kernelCluster, moveIndices, syncMoveVerts: false);
+                                                        pCompute.CalculateDirtyVertexNormals(kernelCluster, moveIndices, copyToCpu: false);
                                                         st.Stop();
                                                         DiagVerboseAppend($"\nVertex Normal Calculation Time: {st.ElapsedMilliseconds}ms (GPU only)");
                                                         st.Restart();
@@ -387,7 +387,7 @@ namespace Aurora
                                                         DiagVerboseAppend($"\nVertex Normal Calculation Time: retained preview reuse");
                                                     }
 
-                                                    UpdateInteropProxyMeshVertices(moveIndices, includeFaceNormals: false);
+                                                    UpdateInteropProxyMeshVertices(moveIndices, forceFull: false);
                                                     AppendInteropCpuSyncBypassDiagnostics(ref st, true);
                                                 }
                                                 else
@@ -605,17 +605,17 @@ namespace Aurora
                                 pCompute.RunDevelopabilityIteration(kernelCluster, activeRange,
                                     activeEdge,
                                     (float)borderDist,
-                                    a: 1.2f, b: 1.0f,
-                                    wBarrier: 1.6f, wHole: 1.0f,
-                                    activeVertexCount: polishMoveVertices != null ? polishMoveVertices.Length : 0,
-                                    feedbackNormals: false);
+                                    delta: 1.2f, nf: 1.0f,
+                                    pf: 1.6f, uf: 1.0f,
+                                    gpuActiveVertexCount: polishMoveVertices != null ? polishMoveVertices.Length : 0,
+                                    copyVertsToCpu: false);
                                 stagePolishWatch.Stop();
                                 AppendVerboseSectionTime(verboseSummaryBuilder, "Run Developability Iteration", stagePolishWatch.ElapsedMilliseconds);
 
                                 try
                                 {
                                     stagePolishWatch.Restart();
-                                    pCompute.CalculateDirtyVertexNormals(kernelCluster, polishMoveVertices, syncMoveVerts: false);
+                                    pCompute.CalculateDirtyVertexNormals(kernelCluster, polishMoveVertices, copyToCpu: false);
                                     updateVerts = new List<int>(polishMoveVertices);
                                     retainedDisplayVerts = new List<int>();
                                     pendingFinalDisplaySync = false;
@@ -670,7 +670,7 @@ namespace Aurora
                             else if (polish)
                             {
                                 stagePolishWatch.Restart();
-                                ClearSharpEdgeOverlayState(flushGpuEvaluate: true);
+                                ClearSharpEdgeOverlayState(markDirty: true);
                                 stagePolishWatch.Stop();
                                 AppendVerboseSectionTime(verboseSummaryBuilder, "Clear Sharp Edge Overlay", stagePolishWatch.ElapsedMilliseconds);
                             }

@@ -247,7 +247,7 @@ namespace Aurora
             {
                 if (_eulerianWireStream != null || eulerianWireVisible)
                 {
-                    SetEulerianWireOverlayVisible(false, force: true);
+                    SetEulerianWireOverlayVisible(false, markDirty: true);
                     UpdateEulerianWireStreamFromStatic();
                     eulerianWireDirty = false;
                 }
@@ -259,7 +259,7 @@ namespace Aurora
             {
                 if (_sharpEdgeStream != null || sharpEdgeVisible)
                 {
-                    SetSharpEdgeOverlayVisible(false, force: true);
+                    SetSharpEdgeOverlayVisible(false, markDirty: true);
                     UpdateSharpEdgeStreamFromStatic();
                     sharpEdgeDirty = false;
                 }
@@ -475,7 +475,7 @@ namespace Aurora
                                     {
                                         if (_eulerianWireStream != null || eulerianWireVisible)
                                         {
-                                            SetEulerianWireOverlayVisible(false, force: true);
+                                            SetEulerianWireOverlayVisible(false, markDirty: true);
                                             UpdateEulerianWireStreamFromStatic();
                                             eulerianWireDirty = false;
                                         }
@@ -490,7 +490,7 @@ namespace Aurora
                                     {
                                         if (_sharpEdgeStream != null || sharpEdgeVisible)
                                         {
-                                            SetSharpEdgeOverlayVisible(false, force: true);
+                                            SetSharpEdgeOverlayVisible(false, markDirty: true);
                                             UpdateSharpEdgeStreamFromStatic();
                                             sharpEdgeDirty = false;
                                         }
@@ -566,7 +566,7 @@ namespace Aurora
                                                 if (!string.IsNullOrEmpty(verboseDiagnostics))
                                                     AppendMessageBlock(dsb, verboseDiagnostics, 0);
 
-                                                string interopSummary = _gpuDisplayManager.BuildInteropSummary(includeDetails: true);
+                                                string interopSummary = _gpuDisplayManager.BuildInteropSummary(detailed: true);
                                                 if (!string.IsNullOrWhiteSpace(interopSummary))
                                                 {
                                                     AppendMessageSection(dsb, "GPU Interop");

@@ -255,7 +255,7 @@ namespace Aurora
                 {
                     return;
                 }
-                vp[lv] = new Point3f(gpuVerts[lv].x, gpuVerts[lv].y, gpuVerts[lv].z);
+                vp[lv] = new Point3f(gpuVerts[lv].X, gpuVerts[lv].Y, gpuVerts[lv].Z);
             }
 
             if (vIndices.Length > 256)
@@ -288,7 +288,7 @@ namespace Aurora
                 {
                     return;
                 }
-                vp[lv] = new Point3f(gpuVerts[lv].x, gpuVerts[lv].y, gpuVerts[lv].z);
+                vp[lv] = new Point3f(gpuVerts[lv].X, gpuVerts[lv].Y, gpuVerts[lv].Z);
             }
 
             if (maxV > 256)

@@ -925,7 +925,7 @@ namespace Aurora
             public int[,] faceVertices;
             public int[,] topoFaces;
             public int[,] topoVerts;
-            public PainterlyCompute pCompute = new PainterlyCompute();
+            public PainterlyCompute pCompute;
             public PainterlyMesh RuntimePainterlyMesh;
 
             public int3[] offsets3D;

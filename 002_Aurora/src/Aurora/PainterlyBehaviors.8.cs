@@ -103,7 +103,7 @@ namespace Aurora
                                                                (fastAudit.HasDegenerateFaces || fastAudit.HasInvalidFaces);
                         runCleanupStep("Cull Degenerate Faces", shouldRunRemoveDegenerateSearch, () =>
                         {
-                            topologyMutatedDuringClean |= startingMesh.Faces.CullDegenerateFaces();
+                            topologyMutatedDuringClean |= startingMesh.Faces.CullDegenerateFaces() > 0;
                         });
                         runCleanupStep("Extract Non-Manifold Edges", false, () => { });
                         ResetDebugLog.Write("PainterlyMesh.Reset", "Rhino non-manifold extraction bypassed during fast reset; topology builder classifies edge incidence during canonical topology build.");
@@ -113,7 +113,7 @@ namespace Aurora
                                                             fastAudit.HasUnusedVertices);
                         runCleanupStep("Cull Unused Vertices", shouldRunCullUnusedVertices, () =>
                         {
-                            topologyMutatedDuringClean |= startingMesh.Vertices.CullUnused();
+                            topologyMutatedDuringClean |= startingMesh.Vertices.CullUnused() > 0;
                         });
 
                         bool shouldRunCombineIdenticalVertices = fastAudit == null ||
@@ -125,7 +125,7 @@ namespace Aurora
                             int preWeldVertexCount = startingMesh.Vertices.Count;
                             int preWeldFaceCount = startingMesh.Faces.Count;
                             double weldTolerance = ResolveTopologyWeldTolerance();
-                            int welded = startingMesh.Vertices.CombineIdentical(true, true);
+                            int welded = startingMesh.Vertices.CombineIdentical(true, true) ? 1 : 0;
                             int postWeldVertexCount = startingMesh.Vertices.Count;
                             int postWeldFaceCount = startingMesh.Faces.Count;
                             ResetDebugLog.Write(
@@ -222,22 +222,7 @@ namespace Aurora
 
                 if (resetAccelerator != null)
                 {
-                    resetGpuWarmupTask = Task.Run(() =>
-                    {
-                        System.Diagnostics.Stopwatch warmupTimer = System.Diagnostics.Stopwatch.StartNew();
-                        PainterlyCompute warmupCompute = new PainterlyCompute(resetAccelerator);
-                        long computeInitMs = warmupTimer.ElapsedMilliseconds;
-                        CachedRuntimeKernelArtifacts warmupKernels = AcquireRuntimeKernelArtifacts(resetAccelerator, out bool warmupKernelsReused);
-                        warmupTimer.Stop();
-                        return new ResetGpuWarmupArtifacts(
-                            warmupCompute,
-                            warmupKernels,
-                            computeInitMs,
-                            computeInitMs,
-                            warmupTimer.ElapsedMilliseconds - computeInitMs,
-                            warmupTimer.ElapsedMilliseconds,
-                            warmupKernelsReused);
-                    });
+                    resetGpuWarmupTask = Task.Run(() => WarmResetGpuArtifacts(resetAccelerator));
                     ResetDebugLog.Write("RESET.GPUWarmup", "Background GPU warmup started | AcceleratorReady=True");
                 }
                 else
@@ -452,22 +437,12 @@ namespace Aurora
                                     : RuntimePainterlyMesh.FaceCount;
                                 long edgeCutoverInputPrepMs = 0L;
                                 FaceAdjacencyRuntime edgeCutoverRuntime = LatestFaceAdjacencyRuntime;
-                                resetEdgeCutoverWarmupTask = Task.Run(() =>
-                                {
-                                    System.Diagnostics.Stopwatch edgeWarmupTimer = System.Diagnostics.Stopwatch.StartNew();
-                                    EdgeTopology preparedEdgeTopology = new EdgeTopology(
-                                        edgeCutoverRuntime,
-                                        rad,
-                                        expectedFaceCount,
-                                        expectedEdgeCount);
-                                    edgeWarmupTimer.Stop();
-
-                                    return new ResetEdgeCutoverWarmupArtifacts(
-                                        preparedEdgeTopology,
-                                        edgeWarmupTimer.ElapsedMilliseconds,
-                                        edgeCutoverInputPrepMs,
-                                        edgeWarmupTimer.ElapsedMilliseconds);
-                                });
+                                resetEdgeCutoverWarmupTask = Task.Run(() => WarmResetEdgeCutoverArtifacts(
+                                    edgeCutoverRuntime,
+                                    rad,
+                                    expectedFaceCount,
+                                    expectedEdgeCount,
+                                    edgeCutoverInputPrepMs));
                                 ResetDebugLog.Write("RESET.EdgeWarmup", "Background edge cutover started | Source=FAMRuntime | ExpectedFaces=" + expectedFaceCount + " | ExpectedEdges=" + expectedEdgeCount + " | InputPrepMs=" + edgeCutoverInputPrepMs);
                             }
                             catch (Exception edgeWarmupEx)
@@ -690,6 +665,7 @@ namespace Aurora
                     minBounds[0] = gpuAtMinBound;
                     PostResetStatus(statusUpdate, "Creating initial spatial hash seed", resetTimer, 38.0);
                     gpuHash.CreateSpatialHash(resetAuthorityMesh, gpuAtMinBound, (float)CollisionDistance, mV);
+                    offsets3D = gpuHash.offsets3D;
                     spatialHashCreated = true;
 
                     currentStage = "Hash Start5";
@@ -1298,12 +1274,12 @@ namespace Aurora
                         pCompute.painterlyMesh.Vertices.hostVertices,
                         evalCell,
                         overlapIterCount,
-                        lambda0: 0.15f,
-                        minSmoothingLambda: 6.1f,
-                        maxCell: 25.1f,
-                        minBucketMass: 0.75f,
-                        minNewAspect: 8,
-                        minTriangleArea: 0.0f,
+                        targetCountPerCell: 0.15f,
+                        pressureGain: 6.1f,
+                        gradientGain: 25.1f,
+                        vertexStrength: 0.75f,
+                        blurIterations: 8,
+                        activeThreshold: 0.0f,
                         maxBricks: 262144,
                         hashCapacity: 1048576);
 

@@ -96,7 +96,7 @@ namespace Aurora.GpuDisplay
                 return;
 
             EnsureMainMeshTopology(mesh);
-            MainMeshBuffers.MarkDirty(forceFullPacked: false, markIndices: false, markColors: false);
+            MainMeshBuffers.MarkDirty(positions: false, normals: false, colors: false);
         }
 
         public string BuildInteropSummary(bool detailed)
@@ -433,7 +433,7 @@ namespace Aurora.GpuDisplay
             RunPack(forceFull, activeVerts, vc, packOne);
 
             MainMeshBuffers.BindCpuArrays();
-            MainMeshBuffers.MarkDirty(forceFullPacked: true, markIndices: true, markColors: true);
+            MainMeshBuffers.MarkDirty(positions: true, normals: true, colors: true);
         }
 
         private void PackMainMeshFromCpuBuffers(Mesh topologyMesh, Vector3[]? positions, Vector3[]? normals, IReadOnlyList<Color>? colors, IReadOnlyList<float>? activeRange, IReadOnlyList<int>? activeVerts, bool forceFull)
@@ -471,7 +471,7 @@ namespace Aurora.GpuDisplay
             RunPack(forceFull, activeVerts, vc, packOne);
 
             MainMeshBuffers.BindCpuArrays();
-            MainMeshBuffers.MarkDirty(forceFullPacked: true, markIndices: true, markColors: true);
+            MainMeshBuffers.MarkDirty(positions: true, normals: true, colors: true);
         }
 
         private void PackMainMeshFromPackedBuffers(Mesh topologyMesh, float[] positions, float[] normals, float[]? colors)
@@ -503,7 +503,7 @@ namespace Aurora.GpuDisplay
             }
 
             MainMeshBuffers.BindCpuArrays();
-            MainMeshBuffers.MarkDirty(forceFullPacked: true, markIndices: true, markColors: true);
+            MainMeshBuffers.MarkDirty(positions: true, normals: true, colors: true);
         }
 
         private void UpdateLineOverlay(GpuDisplayBufferSet bufferSet, bool visible, int vertexCount, float[] positions, float[] normals, float[] colors, int passId, float lineWidth, bool? depthTesting, bool? depthWriting)
@@ -551,7 +551,7 @@ namespace Aurora.GpuDisplay
             Buffer.BlockCopy(colors, 0, bufferSet.Colors, 0, colorFloats * sizeof(float));
 
             bufferSet.BindCpuArrays();
-            bufferSet.MarkDirty(forceFullPacked: true, markIndices: true, markColors: true);
+            bufferSet.MarkDirty(positions: true, normals: true, colors: true);
         }
 
         private static void RunPack(bool forceFull, IReadOnlyList<int>? activeVerts, int vertexCount, Action<int> pack)

@@ -205,6 +205,89 @@ namespace Aurora.PainterlyGPU
 
 
 
+        // distance of every vertex to each mouse sample; -1 where the sample is beyond the mouse radius (params[0])
+        public static void SampleSearch(Index1D index, ArrayView<Vector3> verts, ArrayView<Vector3> mouseSamples, ArrayView<float> userParams, ArrayView2D<float, Stride2D.DenseX> distSamples)
+        {
+            int i = (int)index;
+            if (i >= verts.Length || i >= distSamples.Extent.X)
+            {
+                return;
+            }
+
+            float length = userParams[0];
+            int count = (int)mouseSamples.Length;
+            if (count > distSamples.Extent.Y)
+            {
+                count = (int)distSamples.Extent.Y;
+            }
+
+            for (int m = 0; m < count; m++)
+            {
+                float dist = Vector3.Distance(verts[i], mouseSamples[m]);
+                distSamples[i, m] = dist < length ? dist : -1f;
+            }
+        }
+
+        // turns the accumulated behaviour vectors of the moving vertices into this frame's motion:
+        // the averaged vector scaled to the folding force and the vertex activity, plus a neighbour smoothing pull;
+        // with Freeze Border on, naked vertices stay put and motion fades out within the border range
+        public static void ProcessMovementVectors(Index1D i, ArrayView<Vector3> verts, ArrayView<Vector3> vecs, ArrayView<float> weights, ArrayView<float> userParams, ArrayView2D<int, Stride2D.DenseX> topology, ArrayView<int> topoCount, ArrayView<float> activeRange, ArrayView<float> borderRange, ArrayView<int> moveList, ArrayView<int> nakedVertices)
+        {
+            int index = moveList[i];
+            if (index < 0 || index >= vecs.Length)
+            {
+                return;
+            }
+
+            float active = activeRange[index];
+            Vector3 motion = new Vector3(0, 0, 0);
+            if (weights[index] > 0)
+            {
+                motion = vecs[index] / weights[index];
+                if (motion.Length > 0)
+                {
+                    motion = Vector3.Normalize(motion) * userParams[4] * active;
+                }
+            }
+
+            int count = topoCount[index];
+            if (count > topology.Extent.Y)
+            {
+                count = (int)topology.Extent.Y;
+            }
+            Vector3 sum = new Vector3(0, 0, 0);
+            int used = 0;
+            for (int j = 0; j < count; j++)
+            {
+                int idx = topology[index, j];
+                if (idx < 0)
+                {
+                    break;
+                }
+                sum += verts[idx];
+                used++;
+            }
+            if (used > 0)
+            {
+                motion += (sum / (float)used - verts[index]) * active;
+            }
+
+            if (userParams[2] == 1)
+            {
+                float borderDist = userParams[1];
+                if (nakedVertices[index] == 0)
+                {
+                    motion = new Vector3(0, 0, 0);
+                }
+                else if (borderDist > 0 && borderRange[index] < borderDist)
+                {
+                    motion *= borderRange[index] / borderDist;
+                }
+            }
+
+            vecs[index] = motion;
+        }
+
         // handles the mouse events as vectors, computes distance vs length one vertex at a time
         public static void MousePaintKernel(
             Index1D index, ArrayView<Vector3> verts, ArrayView<Vector3> sVecs, ArrayView<Vector3> paintVecs, ArrayView<Vector3> mouseSamples, ArrayView<Vector3> camVecs, ArrayView<int> keys, ArrayView<float> userParams, ArrayView2D<float, Stride2D.DenseX> distSamples, ArrayView2D<int, Stride2D.DenseX> topology, ArrayView<int> topoCount, ArrayView<float> activeRange, ArrayView<float> borderRange, ArrayView<int> rebuildFlags, ArrayView<Vector3> originalVerts)

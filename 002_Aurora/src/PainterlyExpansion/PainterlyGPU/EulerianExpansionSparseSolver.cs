@@ -89,7 +89,7 @@ namespace PainterlyExpansion.PainterlyGPU
                     _accelerator,
                     maxBricks: maxBricks,
                     hashCapacity: hashCapacity,
-                    frontierCapacity: 64);
+                    brickVolume: 64);
             }
 
             Config = new EulerianSparseGridConfig
@@ -104,7 +104,9 @@ namespace PainterlyExpansion.PainterlyGPU
                 BlurIterations = Math.Max(0, blurIterations),
                 // enough dilation to make blur safe but still modest
                 HaloDilations = Math.Max(1, blurIterations + 1),
-                ActiveThreshold = activeThreshold
+                ActiveThreshold = activeThreshold,
+                maxBricks = maxBricks,
+                hashCapacity = hashCapacity
             };
 
         }
@@ -404,8 +406,8 @@ namespace PainterlyExpansion.PainterlyGPU
                 Grid.BrickX.View, Grid.BrickY.View, Grid.BrickZ.View,
                 Config,
                 inflate,
-                solveColor,
                 activeColor,
+                solveColor,
                 _wirePosDev.View,
                 _wireNrmDev.View,
                 _wireColDev.View);

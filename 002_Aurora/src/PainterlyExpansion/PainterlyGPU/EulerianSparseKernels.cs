@@ -2,6 +2,7 @@ using System;
 using ILGPU;
 using ILGPU.Algorithms;
 using PainterlyExpansion.PainterlyTypes;
+using F3 = PainterlyExpansion.PainterlyTypes.Vector3;
 
 namespace PainterlyExpansion.PainterlyGPU
 {

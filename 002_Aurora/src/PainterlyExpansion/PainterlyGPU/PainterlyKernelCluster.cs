@@ -133,7 +133,7 @@ namespace PainterlyExpansion.PainterlyGPU
         { get; set; }
 
 
-        public Action<Index1D, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<float>, ArrayView<float>, ArrayView2D<int, Stride2D.DenseX>, ArrayView<int>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<int>> MousePaintKernel
+        public Action<Index1D, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<int>, ArrayView<float>, ArrayView2D<float, Stride2D.DenseX>, ArrayView2D<int, Stride2D.DenseX>, ArrayView<int>, ArrayView<float>, ArrayView<float>, ArrayView<int>, ArrayView<Vector3>> MousePaintKernel
         {
             get; set;
         }
@@ -238,8 +238,7 @@ namespace PainterlyExpansion.PainterlyGPU
             ComputeDigitKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<int>, ArrayView<int>, int, int>(RadixSorter.ComputeDigitKernel);
             StableScatterKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<int>, ArrayView<int>, ArrayView<int>, ArrayView<int>, ArrayView<int>, ArrayView<int>, ArrayView<int>>(RadixSorter.StableScatterKernel);
             FusedScatterKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<int>, ArrayView<int>, ArrayView<int>, ArrayView<int>, int, int, ArrayView<int>, ArrayView<int>>(RadixSorter.FusedScatterKernel);
-            MousePaintKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<float>, ArrayView<float>,
-                                             ArrayView2D<int, Stride2D.DenseX>, ArrayView<int>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<int>>(PainterlyMouseUtils.MousePaintKernel);
+            MousePaintKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<int>, ArrayView<float>, ArrayView2D<float, Stride2D.DenseX>, ArrayView2D<int, Stride2D.DenseX>, ArrayView<int>, ArrayView<float>, ArrayView<float>, ArrayView<int>, ArrayView<Vector3>>(PainterlyMouseUtils.MousePaintKernel);
             FaceNormalKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView2D<int, Stride2D.DenseX>, ArrayView<Vector3>, ArrayView<Vector3>, ArrayView<int>, ArrayView<int>>(PainterlyKernel.CalculateFaceNormals);
             VertexNormalKernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<int>, ArrayView2D<int, Stride2D.DenseX>, ArrayView<Vector3>, ArrayView<Vector3>>(PainterlyKernel.CalculateVertexNormals);
             CompactActiveFaces = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<int>, ArrayView<int>, ArrayView<int>>(PainterlyKernel.CompactActiveFacesKernel);
