@@ -52,7 +52,7 @@ namespace Aurora
             resetComplete = false;
             runReset = true;
             _ResetTimer = string.Empty;
-            guideCurves = fCurves.Select(c => new GuideCurve(c, System.Drawing.Color.DeepPink, 2)).ToList();
+            guideCurves = fCurves.Select(c => new GuideCurve { curve = c, color = System.Drawing.Color.CornflowerBlue, thickness = 2 }).ToList();
             mSampleToProcess = new List<Point3d>();
             vk_Combos = new List<int>();
             frameSpan = new List<int>();
