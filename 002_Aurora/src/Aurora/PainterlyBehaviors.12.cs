@@ -97,6 +97,7 @@ namespace Aurora
                 stageWatch.Restart();
                 AuroraSimulation previous = painterlyMesh;
                 painterlyMesh = simulation;
+                _gpuDisplayManager.ClearAllDeviceBuffers();
                 previous?.pCompute?.Dispose();
                 RefreshCpuShadowMeshesFromRuntime();
                 RecordOuterStageTiming("Shadow Mesh", stageWatch.ElapsedMilliseconds, ref state);
