@@ -21,8 +21,7 @@ static class Program
         var doc = new GH_Document();
         doc.AddObject(component, false);
 
-        Mesh input = Mesh.CreateFromPlane(Plane.WorldXY, new Interval(-50, 50), new Interval(-50, 50), 24, 24);
-        input.Faces.ConvertQuadsToTriangles();
+        Mesh input = Grid(100.0, 24);
         Set(component, 2, input);
         Set(component, 3, 30.0);   // Mouse Radius
         Set(component, 4, 5.0);    // Edge Length
@@ -53,6 +52,24 @@ static class Program
         Console.WriteLine($"\nOutput mesh: {output.Vertices.Count} vertices, {output.Faces.Count} faces (input {input.Vertices.Count}, {input.Faces.Count})");
         Console.WriteLine($"Vertices moved: {moved.Count(d => d > 1e-6)}, largest move {moved.Max():0.###}, mean move {moved.Average():0.###}");
         doc.RemoveObject(component, false);
+    }
+
+    // A flat n x n grid of triangles, size wide, centred on the origin.
+    static Mesh Grid(double size, int n)
+    {
+        var m = new Mesh();
+        for (int j = 0; j <= n; j++)
+            for (int i = 0; i <= n; i++)
+                m.Vertices.Add(size * i / n - size / 2, size * j / n - size / 2, 0);
+        for (int j = 0; j < n; j++)
+            for (int i = 0; i < n; i++)
+            {
+                int a = j * (n + 1) + i, b = a + 1, c = a + n + 2, d = a + n + 1;
+                m.Faces.AddFace(a, b, c);
+                m.Faces.AddFace(a, c, d);
+            }
+        m.Normals.ComputeNormals();
+        return m;
     }
 
     static void Set(GH_Component c, int input, object value)

@@ -105,6 +105,7 @@ namespace Grasshopper.Kernel
     {
         bool GetData<T>(int index, ref T destination);
         bool SetData(int paramIndex, object data);
+        bool SetDataList(int paramIndex, System.Collections.IEnumerable data);
     }
 
     /// <summary>Reads a component's inputs (a connected source's value first) and fills its outputs.</summary>
@@ -136,6 +137,15 @@ namespace Grasshopper.Kernel
             var values = _params.Output[paramIndex].VolatileData;
             values.Clear();
             if (data != null) values.Add(data);
+            return true;
+        }
+
+        public bool SetDataList(int paramIndex, System.Collections.IEnumerable data)
+        {
+            if (paramIndex < 0 || paramIndex >= _params.Output.Count) return false;
+            var values = _params.Output[paramIndex].VolatileData;
+            values.Clear();
+            if (data != null) foreach (var item in data) values.Add(item);
             return true;
         }
     }

@@ -16,15 +16,6 @@ namespace Aurora
     {
         #region Solve Start
 
-        // Outer reset state: stage timings around the AuroraSimulation constructor and the log session profile.
-        private struct bk
-        {
-            public List<KeyValuePair<string, long>> outerStageTimings;
-            public long auroraSimulationWallMs;
-            public bool resetLogSessionClosed;
-            public ResetDebugLog.ResetLogSessionProfile resetLogProfile;
-        }
-
         /// <summary>
         /// Runs first in every solve: keeps the brush event lists alive and outputs the recorded mouse paths.
         /// </summary>
