@@ -581,7 +581,7 @@ namespace Aurora
                 rhinoMesh.Vertices.UseDoublePrecisionVertices = false;
 
                 var vertToFaces = vertexFaceTopology.FaceVertices;
-                int vertCount = vertexFaceTopology.FaceCount;
+                int vertCount = vertexFaceTopology.FaceCount.Length;
                 var vIndices = activeVertices as int[] ?? activeVertices.ToArray();
                 int vCountRhino = rhinoMesh.Vertices.Count;
 
