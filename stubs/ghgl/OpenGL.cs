@@ -6,7 +6,7 @@ namespace ghgl
 {
     public static class OpenGL
     {
-        public static void glGenBuffers(int n, out uint buffers) { buffers = 0; }
+        public static void glGenBuffers(int n, out uint[] buffers) { buffers = new uint[n]; }
         public static void glBindBuffer(uint target, uint buffer) { }
         public static void glBufferData(uint target, IntPtr size, IntPtr data, uint usage) { }
     }

@@ -94,7 +94,7 @@ namespace PainterlyExpansion.PainterlyTypes
             var seen = new HashSet<int>();
             foreach (int3 offset in offsets ?? CreateOffsets())
             {
-                int key = CreateHashKey(CreateHash(cell + offset), count);
+                int key = CreateHashKey(CreateHash(new int3(cell.x + offset.x, cell.y + offset.y, cell.z + offset.z)), count);
                 if (!seen.Add(key))
                     continue;
                 for (int k = hash.StartIndices[key]; k < count && hash.HashKey[k] == key; k++)
