@@ -22,6 +22,7 @@ static class Program
         doc.AddObject(component, false);
 
         Mesh input = Grid(100.0, 24);
+        Mesh original = input.DuplicateMesh();  // the component writes its output into the input mesh, as in Grasshopper
         Set(component, 2, input);
         Set(component, 3, 30.0);   // Mouse Radius
         Set(component, 4, 5.0);    // Edge Length
@@ -47,10 +48,13 @@ static class Program
         doc.NewSolution(false);
 
         var output = (Mesh)component.Params.Output[0].VolatileData.Single();
-        double[] moved = Enumerable.Range(0, Math.Min(input.Vertices.Count, output.Vertices.Count))
-            .Select(i => output.Vertices[i].DistanceTo(input.Vertices[i])).ToArray();
-        Console.WriteLine($"\nOutput mesh: {output.Vertices.Count} vertices, {output.Faces.Count} faces (input {input.Vertices.Count}, {input.Faces.Count})");
-        Console.WriteLine($"Vertices moved: {moved.Count(d => d > 1e-6)}, largest move {moved.Max():0.###}, mean move {moved.Average():0.###}");
+        double[] moved = Enumerable.Range(0, Math.Min(original.Vertices.Count, output.Vertices.Count))
+            .Select(i => output.Vertices[i].DistanceTo(original.Vertices[i])).ToArray();
+        Console.WriteLine($"\nOutput mesh: {output.Vertices.Count} vertices, {output.Faces.Count} faces (input {original.Vertices.Count}, {original.Faces.Count})");
+        int[] movedIndices = Enumerable.Range(0, moved.Length).Where(i => moved[i] > 1e-6).ToArray();
+        Console.WriteLine($"Vertices moved: {movedIndices.Length}, largest move {moved.Max():0.###}, mean move {moved.Average():0.###}");
+        if (movedIndices.Length > 0)
+            Console.WriteLine($"Moved vertices lie within {movedIndices.Max(i => original.Vertices[i].DistanceTo(Point3f.Origin)):0.#} of the brush sample (radius 30)");
         doc.RemoveObject(component, false);
     }
 
