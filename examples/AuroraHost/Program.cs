@@ -21,7 +21,7 @@ static class Program
         var doc = new GH_Document();
         doc.AddObject(component, false);
 
-        Mesh input = Grid(100.0, 24);
+        Mesh input = GridMesh.Create(100.0, 24);
         Mesh original = input.DuplicateMesh();  // the component writes its output into the input mesh, as in Grasshopper
         Set(component, 2, input);
         Set(component, 3, 30.0);   // Mouse Radius
@@ -56,24 +56,6 @@ static class Program
         if (movedIndices.Length > 0)
             Console.WriteLine($"Moved vertices lie within {movedIndices.Max(i => original.Vertices[i].DistanceTo(Point3f.Origin)):0.#} of the brush sample (radius 30)");
         doc.RemoveObject(component, false);
-    }
-
-    // A flat n x n grid of triangles, size wide, centred on the origin.
-    static Mesh Grid(double size, int n)
-    {
-        var m = new Mesh();
-        for (int j = 0; j <= n; j++)
-            for (int i = 0; i <= n; i++)
-                m.Vertices.Add(size * i / n - size / 2, size * j / n - size / 2, 0);
-        for (int j = 0; j < n; j++)
-            for (int i = 0; i < n; i++)
-            {
-                int a = j * (n + 1) + i, b = a + 1, c = a + n + 2, d = a + n + 1;
-                m.Faces.AddFace(a, b, c);
-                m.Faces.AddFace(a, c, d);
-            }
-        m.Normals.ComputeNormals();
-        return m;
     }
 
     static void Set(GH_Component c, int input, object value)
