@@ -53,7 +53,6 @@ namespace PainterlyExpansion.PainterlyTypes
         public void CreateSpatialHash(Mesh mesh, Vector3 minBounds, float cellSize, int count)
         {
             if (mesh == null) throw new ArgumentNullException(nameof(mesh));
-            if (cellSize <= 0f) throw new ArgumentOutOfRangeException(nameof(cellSize));
 
             int n = Math.Min(count, mesh.Vertices.Count);
             MinBounds = minBounds;

@@ -48,17 +48,19 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.Behaviour
             hostLinePositions = new float[lineVertexCount * 3];
             hostLineNormals = new float[lineVertexCount * 3];
             hostLineColors = new float[lineVertexCount * 4];
-            deviceLinePositions = accelerator.Allocate1D(hostLinePositions);
-            deviceLineNormals = accelerator.Allocate1D(hostLineNormals);
-            deviceLineColors = accelerator.Allocate1D(hostLineColors);
+            // ILGPU allocates no empty buffer: an empty stream keeps one unused vertex on the device.
+            int deviceVertices = System.Math.Max(1, lineVertexCount);
+            deviceLinePositions = accelerator.Allocate1D<float>(deviceVertices * 3);
+            deviceLineNormals = accelerator.Allocate1D<float>(deviceVertices * 3);
+            deviceLineColors = accelerator.Allocate1D<float>(deviceVertices * 4);
         }
 
         private void AllocateEdges(int edgeCount, Accelerator accelerator)
         {
             EdgeCount = edgeCount;
-            deviceEdgeSharpness = accelerator.Allocate1D<float>(edgeCount);
-            deviceEdgeFlags = accelerator.Allocate1D<int>(edgeCount);
-            deviceSharpEdgeIndices = accelerator.Allocate1D<int>(edgeCount);
+            deviceEdgeSharpness = accelerator.Allocate1D<float>(System.Math.Max(1, edgeCount));
+            deviceEdgeFlags = accelerator.Allocate1D<int>(System.Math.Max(1, edgeCount));
+            deviceSharpEdgeIndices = accelerator.Allocate1D<int>(System.Math.Max(1, edgeCount));
         }
 
         private void DisposeEdges()
