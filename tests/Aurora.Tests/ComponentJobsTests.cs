@@ -120,6 +120,17 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void RunFramesKeepChangingTheMeshWhileItIsActive()
+        {
+            Reset(Grid(20));
+            Brush(new Point3d(0, 0, 0), 2);
+            Mesh afterBrush = Output().DuplicateMesh();
+            Frames(4);
+            Mesh afterFrames = Output();
+            Assert.True(Enumerable.Range(0, afterBrush.Vertices.Count).Max(i => afterFrames.Vertices[i].DistanceTo(afterBrush.Vertices[i])) > 1e-4);
+        }
+
+        [Fact]
         public void OutputMeshIsSetWhenRunIsOff()
         {
             Reset(Grid(12));
