@@ -241,6 +241,17 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void ResetWithAnEmptyMeshFailsAndSaysSo()
+        {
+            Set(2, new Mesh());
+            Set(1, true);
+            doc.NewSolution(true);
+            Until(() => !PainterlyBehaviors.runReset);
+            Assert.False(PainterlyBehaviors.resetComplete);
+            Assert.Contains("Reset failed", component.Message);
+        }
+
+        [Fact]
         public void NoMeshGivenOnTheFirstSolveStartsNoReset()
         {
             PainterlyBehaviors.iteration = 0;  // Grasshopper's first solve of a freshly loaded component

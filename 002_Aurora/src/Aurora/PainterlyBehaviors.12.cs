@@ -108,7 +108,7 @@ namespace Aurora
             {
                 error = true;
                 runReset = false;
-                ResetDebugLog.Write("RunReset", "Reset failed: " + e.Message);
+                PostResetProgress(0.0, "Reset failed", resetWatch, e.Message, force: true);
             }
             finally
             {
