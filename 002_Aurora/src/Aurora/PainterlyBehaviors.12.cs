@@ -17,21 +17,17 @@ namespace Aurora
         #region Solve Start
 
         /// <summary>
-        /// Runs first in every solve: keeps the brush event lists alive and outputs the recorded mouse paths.
+        /// Runs first in every solve: outputs the recorded mouse paths (the guide curves of the last reset) once there are any.
         /// </summary>
         private void SolveInstanceHelper(IGH_DataAccess DA, int inputCount)
         {
-            mSampleToProcess ??= new List<Point3d>();
-            vk_Combos ??= new List<int>();
-            frameSpan ??= new List<int>();
-            camDirections ??= new List<Vector3d>();
-            guideCurves ??= new List<GuideCurve>();
-
-            DA.SetDataList(1, guideCurves.Select(g => g.curve));
+            if (guideCurves != null)
+                DA.SetDataList(1, guideCurves.Select(g => g.curve));
         }
 
         /// <summary>
-        /// Cancels a running reset and starts a new one: the AuroraSimulation is built from a copy of the mesh on a task.
+        /// Cancels a running reset and starts a new one: the brush event lists start empty, and the AuroraSimulation
+        /// is built from a copy of the mesh on a task.
         /// </summary>
         private void CheckAndStartReset(bool reset, Mesh mesh, Mesh dMesh, double mRad, List<Curve> fCurves)
         {
