@@ -243,7 +243,7 @@ namespace Aurora
             {
                 if (_eulerianWireStream != null || eulerianWireVisible)
                 {
-                    SetEulerianWireOverlayVisible(false, force: true);
+                    SetEulerianWireOverlayVisible(false, markDirty: true);
                     UpdateEulerianWireStreamFromStatic();
                     eulerianWireDirty = false;
                 }
@@ -255,7 +255,7 @@ namespace Aurora
             {
                 if (_sharpEdgeStream != null || sharpEdgeVisible)
                 {
-                    SetSharpEdgeOverlayVisible(false, force: true);
+                    SetSharpEdgeOverlayVisible(false, markDirty: true);
                     UpdateSharpEdgeStreamFromStatic();
                     sharpEdgeDirty = false;
                 }
@@ -471,7 +471,7 @@ namespace Aurora
                                     {
                                         if (_eulerianWireStream != null || eulerianWireVisible)
                                         {
-                                            SetEulerianWireOverlayVisible(false, force: true);
+                                            SetEulerianWireOverlayVisible(false, markDirty: true);
                                             UpdateEulerianWireStreamFromStatic();
                                             eulerianWireDirty = false;
                                         }
@@ -486,7 +486,7 @@ namespace Aurora
                                     {
                                         if (_sharpEdgeStream != null || sharpEdgeVisible)
                                         {
-                                            SetSharpEdgeOverlayVisible(false, force: true);
+                                            SetSharpEdgeOverlayVisible(false, markDirty: true);
                                             UpdateSharpEdgeStreamFromStatic();
                                             sharpEdgeDirty = false;
                                         }
@@ -562,7 +562,7 @@ namespace Aurora
                                                 if (!string.IsNullOrEmpty(verboseDiagnostics))
                                                     AppendMessageBlock(dsb, verboseDiagnostics, 0);
 
-                                                string interopSummary = _gpuDisplayManager.BuildInteropSummary(includeDetails: true);
+                                                string interopSummary = _gpuDisplayManager.BuildInteropSummary(detailed: true);
                                                 if (!string.IsNullOrWhiteSpace(interopSummary))
                                                 {
                                                     AppendMessageSection(dsb, "GPU Interop");
