@@ -199,7 +199,6 @@ namespace Grasshopper.Kernel
         private readonly List<GH_DocumentObject> _objects = new List<GH_DocumentObject>();
         private readonly List<GH_ScheduleDelegate> _scheduled = new List<GH_ScheduleDelegate>();
 
-        public IList<GH_DocumentObject> Objects => _objects.AsReadOnly();
         /// <summary>True when an object asked for a new solution since the last one.</summary>
         public bool SolutionRequested { get; internal set; }
 

@@ -47,8 +47,6 @@ namespace Rhino.Display
         /// <summary>Raised by the host after a frame's foreground pass.</summary>
         public static event EventHandler<DrawEventArgs> DrawForeground;
 
-        public static void RaiseDrawForeground(DrawEventArgs e) => DrawForeground?.Invoke(null, e);
-
         public RhinoViewport Viewport { get; set; } = new RhinoViewport();
         public DisplayPipelineAttributes DisplayPipelineAttributes { get; } = new DisplayPipelineAttributes();
 
