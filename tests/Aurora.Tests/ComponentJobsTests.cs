@@ -173,6 +173,7 @@ namespace Aurora.Tests
             SetAsyncKeyState(36, 1);  // Home: edge length
             RhinoApp.RaiseIdle();
             doc.NewSolution(false);
+            Until(() => PainterlyBehaviors.asyncTest);  // the frame this solution started ends before the next reset
 
             Assert.Equal(33.0, (double)brushSlider.CurrentValue, 6);
             Assert.Equal(5.3, (double)edgeSlider.CurrentValue, 6);
