@@ -38,6 +38,7 @@ namespace Aurora.Tests
 
         public void Dispose()
         {
+            Until(() => PainterlyBehaviors.asyncTest || PainterlyBehaviors.painterlyMesh == null);  // a frame still running ends before the next reset disposes its simulation
             foreach (int key in new[] { 17, 33, 36 }) SetAsyncKeyState(key, 0);
             PainterlyBehaviors.eulerianBehaviour = false;
             PainterlyBehaviors.dAnalysis = false;
@@ -173,7 +174,6 @@ namespace Aurora.Tests
             SetAsyncKeyState(36, 1);  // Home: edge length
             RhinoApp.RaiseIdle();
             doc.NewSolution(false);
-            Until(() => PainterlyBehaviors.asyncTest);  // the frame this solution started ends before the next reset
 
             Assert.Equal(33.0, (double)brushSlider.CurrentValue, 6);
             Assert.Equal(5.3, (double)edgeSlider.CurrentValue, 6);
