@@ -38,6 +38,7 @@ namespace Aurora.Tests
 
         public void Dispose()
         {
+            Until(() => PainterlyBehaviors.asyncTest || PainterlyBehaviors.painterlyMesh == null);  // a frame still running ends before the next reset disposes its simulation
             foreach (int key in new[] { 17, 33, 36 }) SetAsyncKeyState(key, 0);
             PainterlyBehaviors.eulerianBehaviour = false;
             PainterlyBehaviors.dAnalysis = false;
