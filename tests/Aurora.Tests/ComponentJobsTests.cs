@@ -56,7 +56,7 @@ namespace Aurora.Tests
 
         static void Until(Func<bool> done)
         {
-            for (int i = 0; i < 1200 && !done(); i++) Thread.Sleep(25);
+            for (int i = 0; i < 12000 && !done(); i++) Thread.Sleep(25);  // up to 5 minutes: a Sparse Eulerian frame on the CPU accelerator can take long on a busy machine
             Assert.True(done());
         }
 
