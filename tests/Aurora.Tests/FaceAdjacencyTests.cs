@@ -8,7 +8,7 @@ namespace Aurora.Tests
     public class FaceAdjacencyTests
     {
         // 8 corners, 6 quads facing outwards: the builder triangulates them into 12 faces.
-        private static Mesh ClosedBox()
+        internal static Mesh ClosedBox()
         {
             var m = new Mesh();
             for (int i = 0; i < 8; i++)
@@ -22,16 +22,16 @@ namespace Aurora.Tests
             return m;
         }
 
-        // 3 x 3 vertices, 2 x 2 quads: only the centre vertex is inside.
-        private static Mesh OpenGrid()
+        // n x n vertices, unit spacing, quads (triangulated by the builder); with n = 3 only the centre vertex is inside.
+        internal static Mesh Grid(int n)
         {
             var m = new Mesh();
-            for (int y = 0; y < 3; y++)
-                for (int x = 0; x < 3; x++)
+            for (int y = 0; y < n; y++)
+                for (int x = 0; x < n; x++)
                     m.Vertices.Add(x, y, 0);
-            for (int y = 0; y < 2; y++)
-                for (int x = 0; x < 2; x++)
-                    m.Faces.AddFace(y * 3 + x, y * 3 + x + 1, y * 3 + x + 4, y * 3 + x + 3);
+            for (int y = 0; y < n - 1; y++)
+                for (int x = 0; x < n - 1; x++)
+                    m.Faces.AddFace(y * n + x, y * n + x + 1, (y + 1) * n + x + 1, (y + 1) * n + x);
             return m;
         }
 
@@ -51,7 +51,7 @@ namespace Aurora.Tests
         [Fact]
         public void OpenGridMarksItsRimAsFrontierAndBoundary()
         {
-            var result = FaceAdjacencyBuilder.Build(OpenGrid());
+            var result = FaceAdjacencyBuilder.Build(Grid(3));
 
             Assert.True(result.Success);
             Assert.Equal(8, result.TriangleFaceCount);
@@ -87,7 +87,7 @@ namespace Aurora.Tests
         [Fact]
         public void ValidatorReportsAnEdgeCutOnOneSideOnly()
         {
-            var mesh = FaceAdjacencyBuilder.Build(OpenGrid()).Mesh;
+            var mesh = FaceAdjacencyBuilder.Build(Grid(3)).Mesh;
             int face = Enumerable.Range(0, mesh.FaceCount).First(i => mesh.HostFaces[i].GetAdjacentFace(0) >= 0);
             mesh.HostFaces[face].SetAdjacentFace(0, -1);
 
@@ -101,7 +101,7 @@ namespace Aurora.Tests
         [Fact]
         public void RuntimeCreatedFromTheGridExportsTheSameMesh()
         {
-            var mesh = FaceAdjacencyBuilder.Build(OpenGrid()).Mesh;
+            var mesh = FaceAdjacencyBuilder.Build(Grid(3)).Mesh;
 
             var runtime = FaceAdjacencyRuntimeFactory.Create(mesh);
             var report = FaceAdjacencyRuntimeFactory.Verify(runtime);

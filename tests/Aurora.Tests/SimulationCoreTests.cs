@@ -32,30 +32,6 @@ namespace Aurora.Tests
             context.Dispose();
         }
 
-        // n x n vertices, unit spacing, quads (triangulated by the builder).
-        private static Mesh Grid(int n)
-        {
-            var m = new Mesh();
-            for (int y = 0; y < n; y++)
-                for (int x = 0; x < n; x++)
-                    m.Vertices.Add(x, y, 0);
-            for (int y = 0; y < n - 1; y++)
-                for (int x = 0; x < n - 1; x++)
-                    m.Faces.AddFace(y * n + x, y * n + x + 1, (y + 1) * n + x + 1, (y + 1) * n + x);
-            return m;
-        }
-
-        private static Mesh Box()
-        {
-            var m = new Mesh();
-            for (int i = 0; i < 8; i++)
-                m.Vertices.Add(i & 1, (i >> 1) & 1, (i >> 2) & 1);
-            m.Faces.AddFace(0, 2, 3, 1); m.Faces.AddFace(4, 5, 7, 6);
-            m.Faces.AddFace(0, 1, 5, 4); m.Faces.AddFace(2, 6, 7, 3);
-            m.Faces.AddFace(0, 4, 6, 2); m.Faces.AddFace(1, 3, 7, 5);
-            return m;
-        }
-
         private static void AssertConsistentTopology(PainterlyMeshTopologyBuilder.BuildData b)
         {
             int faces = b.Faces.GetLength(0);
@@ -82,7 +58,7 @@ namespace Aurora.Tests
         [Fact]
         public void TopologyBuilder_OpenGrid_FlagsBorderAndDistanceGrowsInward()
         {
-            var b = PainterlyMeshTopologyBuilder.Build(Grid(5), 16, true, null, true, true, accelerator);
+            var b = PainterlyMeshTopologyBuilder.Build(FaceAdjacencyTests.Grid(5), 16, true, null, true, true, accelerator);
 
             Assert.Equal(25, b.Vertices.Length);
             Assert.Equal(32, b.Faces.GetLength(0));
@@ -103,7 +79,7 @@ namespace Aurora.Tests
         [Fact]
         public void TopologyBuilder_ClosedBox_HasNoBorder()
         {
-            var b = PainterlyMeshTopologyBuilder.Build(Box(), 16, true, null, true, true, accelerator);
+            var b = PainterlyMeshTopologyBuilder.Build(FaceAdjacencyTests.ClosedBox(), 16, true, null, true, true, accelerator);
 
             Assert.Equal(8, b.Vertices.Length);
             Assert.Equal(12, b.Faces.GetLength(0));
