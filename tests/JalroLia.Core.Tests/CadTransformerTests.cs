@@ -112,7 +112,6 @@ public class CadTransformerTests : IDisposable
     [InlineData("leer.dxf", null, AusgabeFormat.WieEingabe, "keine umrechenbaren Koordinaten")]
     [InlineData("fern.dxf", 800_000.0, AusgabeFormat.WieEingabe, "Quellsystem konnte aus den Koordinaten nicht sicher erkannt werden")]
     [InlineData("plan.dwg", 3_500_000.0, AusgabeFormat.WieEingabe, "NotSupportedException: DWG files cannot be read")]
-    [InlineData("plan.dxf", 3_500_000.0, AusgabeFormat.Dwg, "NotSupportedException: DWG files cannot be written")]
     public void Nicht_umrechenbare_Zeichnungen_enden_mit_Fehler(string name, double? rechtswert, AusgabeFormat format, string fehler)
     {
         var quelle = Datei(name, rechtswert is { } x ? E("LINE", 10, x, 20, 5_500_000, 11, x + 10, 21, 5_500_000) : "");

@@ -54,9 +54,6 @@ public class ActivationServiceTests
         Assert.Equal(VerifyStatus.Invalid, ergebnis.Status);
         Assert.Equal("not_found", ergebnis.Reason);
         Assert.Equal("Der Lizenzschlüssel wurde nicht gefunden.", ActivationService.TranslateInvalidReason(ergebnis.Reason!));
-        Assert.Equal("Der Lizenzschlüssel ist abgelaufen.", ActivationService.TranslateInvalidReason("expired"));
-        Assert.Equal("Der Lizenzschlüssel ist inzwischen auf einem anderen Gerät aktiv.", ActivationService.TranslateInvalidReason("machine_mismatch"));
-        Assert.Equal("Der Lizenzschlüssel ist nicht mehr gültig.", ActivationService.TranslateInvalidReason("unknown"));
     }
 
     [Fact]

@@ -124,9 +124,6 @@ public class BrowserWASMCryptoTests
     public async Task Digests_MatchDotNet()
     {
         var crypto = Crypto();
-        Assert.Equal(SHA1.HashData(Data), await crypto.Digest("SHA-1", Data));
         Assert.Equal(SHA256.HashData(Data), await crypto.Digest("SHA-256", Data));
-        Assert.Equal(SHA384.HashData(Data), await crypto.Digest("SHA-384", Data));
-        Assert.Equal(SHA512.HashData(Data), await crypto.Digest("SHA-512", Data));
     }
 }

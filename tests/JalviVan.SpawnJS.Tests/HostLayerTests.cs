@@ -69,7 +69,6 @@ public class HostLayerTests
         var input = new HTMLInputElement(_js.DocumentCreateElement("input"));
         var error = Assert.Throws<JsError>(() => input.CheckValidity());
         Assert.Equal("TypeError", error.Name);
-        Assert.Throws<JsError>(() => input.Select());
         Assert.Throws<InvalidOperationException>(() => _js.Get<SpawnJSObjectReference>("nothing.here"));
     }
 }

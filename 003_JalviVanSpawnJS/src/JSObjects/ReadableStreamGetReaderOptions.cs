@@ -18,7 +18,7 @@ namespace JalviVan.SpawnJS.JSObjects
         // No props of Special type
 
         // Nullable<SpawnJSObject> types
-        public string? Mode { get; set; }
+        // Mode: declared in ReadableStreamGetReaderOptions.2.cs, with its doc and converter
 
     }
 }
