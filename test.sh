@@ -4,7 +4,9 @@ set -euo pipefail
 cd "$(dirname "$0")"
 log=$(mktemp)
 trap 'rm -f "$log"' EXIT
-dotnet test AIRD.slnx 2>&1 | tee "$log"
+# dotnet test builds only the test projects and what they reference: build the whole solution first.
+dotnet build AIRD.slnx 2>&1 | tail -n 3
+dotnet test AIRD.slnx --no-build 2>&1 | tee "$log"
 # Aurora (net48) is tested under Mono with xunit's console runner, on a virtual X display for its Windows Forms menus,
 # one test class at a time (the component keeps its simulation in static fields).
 mono_failed=0
