@@ -1,3 +1,9 @@
+using System.Reflection;
+using ILGPU;
+using ILGPU.Backends.EntryPoints;
+using ILGPU.Backends.PTX;
+using ILGPU.Runtime;
+using ILGPU.Runtime.Cuda;
 using JalroLia.Core.Geodesy;
 using JalroLia.Core.Gpu;
 using Xunit;
@@ -89,5 +95,20 @@ public class BatchTransformerTests
         }
         Assert.InRange(innen, 1, N - 1);
         Assert.Equal(N - innen, conv.PunkteAusserhalbGitter);
+    }
+
+    [Fact]
+    public void Kernel_uebersetzt_fuer_Cuda_ohne_Karte()
+    {
+        var conv = new CoordinateConverter(CrsCatalog.Gk3, CrsCatalog.Utm32, null, null);
+        using var batch = new BatchTransformer(conv, gpuNutzen: true);
+        // Die Klasse hält Kontext und Kernel privat: der Test nimmt genau die, die sie gebaut hat.
+        var kontext = (Context)typeof(BatchTransformer).GetField("_kontext", BindingFlags.NonPublic | BindingFlags.Instance)!.GetValue(batch)!;
+        var kern = typeof(BatchTransformer).GetMethod("Kern", BindingFlags.NonPublic | BindingFlags.Static)!;
+
+        using var ptx = new PTXBackend(kontext, CudaArchitecture.SM_75, CudaInstructionSet.ISA_75, null);
+        var kernel = ptx.Compile(EntryPointDescription.FromImplicitlyGroupedKernel(kern), KernelSpecialization.Empty);
+
+        Assert.Contains(".target sm_75", ((PTXCompiledKernel)kernel).PTXAssembly);
     }
 }

@@ -1,4 +1,5 @@
 using ILGPU;
+using ILGPU.Algorithms;
 using ILGPU.Runtime;
 using ILGPU.Runtime.CPU;
 using ILGPU.Runtime.Cuda;
@@ -45,7 +46,7 @@ public sealed class BatchTransformer : IDisposable
         bool cpuAlsGeraet = Environment.GetEnvironmentVariable(CpuAlsGeraetVariable) == "1";
         try
         {
-            _kontext = Context.Create(b => b.Cuda().OpenCL().CPU());
+            _kontext = Context.Create(b => b.Cuda().OpenCL().CPU().EnableAlgorithms());
             var geraet = _kontext.Devices.FirstOrDefault(d => d.AcceleratorType != AcceleratorType.CPU)
                 ?? (cpuAlsGeraet ? _kontext.Devices.FirstOrDefault() : null);
             if (geraet is null)
