@@ -1,6 +1,6 @@
 // Stands in for the browser's JavaScript runtime (the JS side of Blazor WebAssembly) so that
 // JalviVan.SpawnJS can run on plain .NET: an in-memory globalThis with document.createElement,
-// ArrayBuffer and Uint8Array. Further globals (crypto.subtle …) are added in other files of this
+// Object.keys, ArrayBuffer and Uint8Array. Further globals (crypto.subtle …) are added in other files of this
 // partial class through the Install* hooks. The library's caller hands it to SpawnJSRuntime.
 using JalviVan.SpawnJS;
 
@@ -18,6 +18,7 @@ namespace BrowserJS
             Global["window"] = Global;
             Document = new JsObject().Method("createElement", (_, a) => new JsElement(Convert.ToString(a.ElementAtOrDefault(0)) ?? "undefined"));
             Global["document"] = Document;
+            Global["Object"] = new JsObject().Method("keys", (_, a) => new JsArray(AsObject(a[0]!).Keys));
             AddTypedArrays();
             InstallCrypto();
         }

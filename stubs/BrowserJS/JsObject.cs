@@ -20,6 +20,9 @@ namespace BrowserJS
 
         public bool HasOwn(string name) => _properties.ContainsKey(name);
 
+        /// <summary>The own property names (Object.keys).</summary>
+        public IEnumerable<string> Keys => _properties.Keys;
+
         public object? this[string name] { get => Get(name); set => Set(name, value); }
 
         /// <summary>Adds a method: this[name] = function(...args) { return body(this, args); }.</summary>

@@ -146,7 +146,8 @@ namespace JalviVan.SpawnJS
 
         /// <summary>
         /// A JS value as the .NET type asked for; the reverse of <see cref="ToJS"/>. Undefined and
-        /// null give the type's default.
+        /// null give the type's default. Data classes with a registered codec, unions and
+        /// dictionaries are read as the codecs read them.
         /// </summary>
         public object? FromJS(object? value, Type type)
         {
@@ -172,7 +173,17 @@ namespace JalviVan.SpawnJS
                 for (int i = 0; i < length; i++) items.SetValue(FromJS(Host.GetProperty(value, i.ToString(CultureInfo.InvariantCulture)), element), i);
                 return type.IsArray ? items : Activator.CreateInstance(typeof(List<>).MakeGenericType(element), items);
             }
-            if (typeof(Union).IsAssignableFrom(type) || typeof(IDictionary).IsAssignableFrom(type) || typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsAbstract)
+            if (JSPocoCodecs.Get(type) != null || typeof(Union).IsAssignableFrom(type) || typeof(IDictionary).IsAssignableFrom(type))
+            {
+                // As the codecs read it: the value goes onto a tape the way the read side's schema
+                // asks (the reverse of JSTape.Materialize), and the codec reads the tape.
+                var converter = JSValueConverter.For(type);
+                var tape = new JSTape();
+                WriteTape(tape, value, converter.Schema);
+                var reader = tape.GetReader();
+                return converter.Read(ref reader);
+            }
+            if (typeof(Delegate).IsAssignableFrom(type) || type.IsInterface || type.IsAbstract)
                 throw new NotSupportedException($"A JS value cannot be read as {type}.");
             var result = Activator.CreateInstance(type)!;
             foreach (var p in JSProperties(type).Where(p => p.CanWrite))
@@ -181,6 +192,63 @@ namespace JalviVan.SpawnJS
                 if (v != null) p.SetValue(result, FromJS(v, p.PropertyType));
             }
             return result;
+        }
+
+        /// <summary>
+        /// Writes a JS value onto a tape as <paramref name="schema"/> asks: objects by the schema's
+        /// names (a dictionary by the object's own keys), a union as the first arm of the JS value's
+        /// kind, JS objects wanted as such by reference, .NET callbacks as themselves.
+        /// </summary>
+        void WriteTape(JSTape tape, object? value, JSSchema schema)
+        {
+            if (value == null) { tape.WriteNull(); return; }
+            if (schema.Kind == JSSchemaKind.Union)
+            {
+                var kind = KindOf(value);
+                schema = schema.Members!.FirstOrDefault(a => a.Kind == kind) ?? schema.Members!.FirstOrDefault(a => a.Kind is JSSchemaKind.Reference or JSSchemaKind.Any) ?? JSSchema.Any;
+            }
+            switch (schema.Kind)
+            {
+                case JSSchemaKind.Boolean: tape.WriteBoolean(Convert.ToBoolean(value, CultureInfo.InvariantCulture)); break;
+                case JSSchemaKind.Number: tape.WriteNumber(Convert.ToDouble(value, CultureInfo.InvariantCulture)); break;
+                case JSSchemaKind.String: tape.WriteString(Convert.ToString(value, CultureInfo.InvariantCulture)!); break;
+                case JSSchemaKind.Bytes: tape.WriteBytes(Host.GetBytes(value)); break;
+                case JSSchemaKind.Reference: tape.WriteReference(new SpawnJSObjectReference(this, value)); break;
+                case JSSchemaKind.Callback: tape.WriteCallback(FromJS(value, typeof(Callback))!); break;
+                case JSSchemaKind.Array:
+                    int length = Convert.ToInt32(Host.GetProperty(value, "length"), CultureInfo.InvariantCulture);
+                    tape.BeginArray(length);
+                    for (int i = 0; i < length; i++) WriteTape(tape, Host.GetProperty(value, i.ToString(CultureInfo.InvariantCulture)), schema.Element!);
+                    tape.End();
+                    break;
+                case JSSchemaKind.Object:
+                    var names = schema.Element != null ? FromJS<string[]>(Host.Call(Host.GetProperty(Host.GlobalThis, "Object")!, "keys", new[] { value })) : schema.Names ?? Array.Empty<string>();
+                    tape.BeginObject(new JSShape(names));
+                    for (int i = 0; i < names.Count; i++) WriteTape(tape, Host.GetProperty(value, names[i]), schema.Element ?? schema.Members![i]);
+                    tape.End();
+                    break;
+                default:
+                    // Any: as FromJS reads an object.
+                    if (value is string or double or bool) WriteTape(tape, value, new JSSchema { Kind = KindOf(value) });
+                    else tape.WriteReference(FromJS(value, typeof(object))!);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The kind of a JS value: a primitive's own, a .NET callback's function, a byte view (it has a
+        /// byteLength), an array (it has a length) or an object.
+        /// </summary>
+        JSSchemaKind KindOf(object value)
+        {
+            switch (value)
+            {
+                case bool: return JSSchemaKind.Boolean;
+                case double: return JSSchemaKind.Number;
+                case string: return JSSchemaKind.String;
+            }
+            lock (_callbacks) if (_callbacks.ContainsKey(value)) return JSSchemaKind.Callback;
+            return Host.GetProperty(value, "byteLength") != null ? JSSchemaKind.Bytes : Host.GetProperty(value, "length") != null ? JSSchemaKind.Array : JSSchemaKind.Object;
         }
 
         internal static IEnumerable<PropertyInfo> JSProperties(Type type)
