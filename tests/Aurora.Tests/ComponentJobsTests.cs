@@ -38,7 +38,6 @@ namespace Aurora.Tests
 
         public void Dispose()
         {
-            Until(() => PainterlyBehaviors.asyncTest || PainterlyBehaviors.painterlyMesh == null);  // a frame still running ends before the next reset disposes its simulation
             foreach (int key in new[] { 17, 33, 36 }) SetAsyncKeyState(key, 0);
             PainterlyBehaviors.eulerianBehaviour = false;
             PainterlyBehaviors.dAnalysis = false;
@@ -114,6 +113,21 @@ namespace Aurora.Tests
             Reset(Grid(10));
             var first = PainterlyBehaviors.painterlyMesh;
             Assert.Equal(121, first.RuntimePainterlyMesh.VertexCount);
+
+            Reset(Grid(16));
+            Assert.NotSame(first, PainterlyBehaviors.painterlyMesh);
+            Assert.Equal(289, PainterlyBehaviors.painterlyMesh.RuntimePainterlyMesh.VertexCount);
+        }
+
+        [Fact]
+        public void ResetPressedWhileAFrameRunsLoadsTheNewMesh()
+        {
+            Reset(Grid(30));
+            var first = PainterlyBehaviors.painterlyMesh;
+            Brush(new Point3d(0, 0, 0), 1);
+            SetAsyncKeyState(17, 1);
+            component.ExpireSolution(true);
+            doc.NewSolution(false);  // the next frame starts; Reset is pressed while it runs
 
             Reset(Grid(16));
             Assert.NotSame(first, PainterlyBehaviors.painterlyMesh);

@@ -36,6 +36,8 @@ namespace Aurora
     {
         public partial class AuroraSimulation
         {
+            public Task frameTask;
+
             public void Update(List<Point3d> samples, List<Curve> c, List<int> keys, List<Vector3d> camDir, bool enableGPU)
             {
                 error = false;
@@ -49,7 +51,7 @@ namespace Aurora
                 asyncTest = false;
                 bool kDown = keydown;
 
-                _ = Task.Run(() =>
+                frameTask = Task.Run(() =>
                 {
                     DiagStopwatch compTime = new DiagStopwatch(DiagnosticsTimingsEnabled);
                     DiagStopwatch time = new DiagStopwatch(DiagnosticsTimingsEnabled);

@@ -83,6 +83,8 @@ namespace Aurora
 
                 stageWatch.Restart();
                 AuroraSimulation previous = painterlyMesh;
+                // A frame still running on the previous simulation ends before it is disposed.
+                try { previous?.frameTask?.Wait(); } catch { }
                 painterlyMesh = simulation;
                 _gpuDisplayManager.ClearAllDeviceBuffers();
                 previous?.pCompute?.Dispose();
