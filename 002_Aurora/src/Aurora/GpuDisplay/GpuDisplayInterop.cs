@@ -567,19 +567,19 @@ namespace Aurora.GpuDisplay
                 _resources.Add(key, resources);
             }
 
-            if (resources.VertexVbo != vertexVbo)
+            if (resources.VertexVbo != vertexVbo || resources.VertexResource == IntPtr.Zero)
             {
                 TryUnregister(resources.VertexResource);
                 resources.VertexResource = Register(vertexVbo, bufferSet, "vertex");
                 resources.VertexVbo = vertexVbo;
             }
-            if (resources.NormalVbo != normalVbo)
+            if (resources.NormalVbo != normalVbo || resources.NormalResource == IntPtr.Zero)
             {
                 TryUnregister(resources.NormalResource);
                 resources.NormalResource = Register(normalVbo, bufferSet, "normal");
                 resources.NormalVbo = normalVbo;
             }
-            if (resources.ColorVbo != colorVbo)
+            if (resources.ColorVbo != colorVbo || resources.ColorResource == IntPtr.Zero)
             {
                 TryUnregister(resources.ColorResource);
                 resources.ColorResource = Register(colorVbo, bufferSet, "color");
