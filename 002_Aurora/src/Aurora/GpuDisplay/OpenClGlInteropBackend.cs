@@ -145,6 +145,7 @@ namespace Aurora.GpuDisplay
                     resources.NormalMem == IntPtr.Zero ||
                     resources.ColorMem == IntPtr.Zero)
                 {
+                    bufferSet.CompleteInteropWrite(writeSlot, commitToken, false);
                     bufferSet.RecordInteropFallback(BackendName,
                         "OpenCL GL shared buffers not registered on GL thread", null);
                     return false;
@@ -313,21 +314,21 @@ namespace Aurora.GpuDisplay
                 _resources.Add(bufferKey, resources);
             }
 
-            if (resources.VertexVbo != vertexVbo)
+            if (resources.VertexVbo != vertexVbo || resources.VertexMem == IntPtr.Zero)
             {
                 TryRelease(resources.VertexMem);
                 resources.VertexMem = CreateFromGlBuffer(context, vertexVbo);
                 resources.VertexVbo = vertexVbo;
             }
 
-            if (resources.NormalVbo != normalVbo)
+            if (resources.NormalVbo != normalVbo || resources.NormalMem == IntPtr.Zero)
             {
                 TryRelease(resources.NormalMem);
                 resources.NormalMem = CreateFromGlBuffer(context, normalVbo);
                 resources.NormalVbo = normalVbo;
             }
 
-            if (resources.ColorVbo != colorVbo)
+            if (resources.ColorVbo != colorVbo || resources.ColorMem == IntPtr.Zero)
             {
                 TryRelease(resources.ColorMem);
                 resources.ColorMem = CreateFromGlBuffer(context, colorVbo);
