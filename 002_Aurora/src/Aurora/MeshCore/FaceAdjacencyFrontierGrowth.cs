@@ -222,7 +222,7 @@ namespace Aurora.MeshCore
                 for (byte edgeSlot = 0; edgeSlot < 3; edgeSlot++)
                 {
                     if (GetAdjacentFace(runtime, faceIndex, edgeSlot) >= 0) continue;
-                    if (frontierCount >= runtime.FrontierCapacity) return;
+                    if (frontierCount >= runtime.FrontierCapacity) break;
 
                     runtime.FrontierFaceIndices[frontierCount] = faceIndex;
                     runtime.FrontierEdgeSlots[frontierCount] = edgeSlot;
