@@ -406,6 +406,8 @@ namespace Aurora
                                         catch (Exception e)
                                         {
                                             errorLog = e.ToString();
+                                            eM = "Error in Mesh Update: \n" + e.Message;
+                                            error = true;
                                         }
                                         if (!skipHostMeshFamilyPreview)
                                         {
@@ -627,6 +629,8 @@ namespace Aurora
                                 catch (Exception polishMeshEx)
                                 {
                                     errorLog = errorLog + "\nPolish mesh update error: " + polishMeshEx;
+                                    eM = "Error in Polish Mesh Update: \n" + polishMeshEx.Message;
+                                    error = true;
                                 }
 
                                 bool usePolishEdgePreviewSync = true;
@@ -685,14 +689,16 @@ namespace Aurora
                             "\n Apply Color" + colorTime[2];
 
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
-
+                            eM = "Error in Update: \n" + ex.Message;
+                            error = true;
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-
+                        eM = "Error in Update: \n" + ex.Message;
+                        error = true;
                     }
 
                     if (runGPU && tempMesh != null)
