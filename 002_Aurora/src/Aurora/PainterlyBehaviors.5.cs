@@ -970,13 +970,13 @@ namespace Aurora
 
                 Parallel.For(0, m.Vertices.Count, i =>
                 {
-                    int[] adjVert = m.TopologyVertices.ConnectedTopologyVertices(i);
+                    int[] adjVert = m.TopologyVertices.ConnectedTopologyVertices(m.TopologyVertices.TopologyVertexIndex(i));
                     Vector3d n1 = m.Normals[i];
                     /*Calc Curvature*/
                     double sumAngle = 0;
                     for (int j = 0; j < adjVert.Length; j++)
                     {
-                        Vector3d n2 = m.Normals[adjVert[j]];
+                        Vector3d n2 = m.Normals[m.TopologyVertices.MeshVertexIndices(adjVert[j])[0]];
                         Plane pp = new Plane(m.Vertices[i], Vector3d.CrossProduct(n1, n2));
                         double angle = Vector3d.VectorAngle(n1, n2, pp) / adjVert.Length;
 
