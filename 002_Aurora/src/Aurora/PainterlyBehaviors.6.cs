@@ -219,7 +219,7 @@ public partial class PainterlyBehaviors : ghgl.GLShaderComponentBase
                 throw new ArgumentNullException(nameof(mesh));
             }
 
-            if (mode == ResetValidationMode.Diagnostic &&
+            if (mode == ResetValidationMode.Production &&
                 mesh.Faces.Count >= LargeProductionFastAuditFaceThreshold)
             {
                 var productionLarge = AuditMeshForFastResetProductionLarge(mesh);
