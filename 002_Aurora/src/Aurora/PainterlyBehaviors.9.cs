@@ -309,6 +309,10 @@ namespace Aurora
 
                         return rm;
                     }
+                    if (pMesh == null)
+                    {
+                        return rm;
+                    }
                 }
 
                 Point3f[] paintVerts = new Point3f[painterlyMesh.gpuVerts.Length];
@@ -528,11 +532,14 @@ namespace Aurora
                     void PolishFaceNormals(int i)
                     {
                         int faceIndex = activeFaces[i];
-                        int offset = faceIndex * 3;
+                        MeshFace face = rhinoMesh.Faces[faceIndex];
+                        int o0 = face.A * 3;
+                        int o1 = face.B * 3;
+                        int o2 = face.C * 3;
 
-                        float[] v0 = { vp[offset], vp[offset + 1], vp[offset + 2] };
-                        float[] v1 = { vp[offset + 3], vp[offset + 4], vp[offset + 5] };
-                        float[] v2 = { vp[offset + 6], vp[offset + 7], vp[offset + 8] };
+                        float[] v0 = { vp[o0], vp[o0 + 1], vp[o0 + 2] };
+                        float[] v1 = { vp[o1], vp[o1 + 1], vp[o1 + 2] };
+                        float[] v2 = { vp[o2], vp[o2 + 1], vp[o2 + 2] };
 
                         float[] n = ComputeFaceNormal(v0, v1, v2);
 
