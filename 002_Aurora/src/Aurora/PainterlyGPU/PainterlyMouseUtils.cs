@@ -440,7 +440,11 @@ namespace Aurora.PainterlyGPU
                         vertSum += verts[idx];
                     }
 
-                    vertSum /= (float)tFaces;
+                    if (tFaces > 0) {
+                        vertSum /= (float)tFaces;
+                    } else {
+                        vertSum = verts[i];
+                    }
 
                     // Vector to the vertex baseline
                     Vector3 sVec = vertSum - verts[i];
