@@ -251,6 +251,8 @@ namespace Aurora.PainterlyTypes
 
             if (progress != null) progress(mapProgress(0.00f), "Creating PainterlyMesh container");
             PainterlyMesh pMesh = new PainterlyMesh();
+            try
+            {
             if (progress != null) progress(mapProgress(0.15f), "Creating Painterly vertex buffers");
             LogStage("PainterlyVertexList Build", () =>
             {
@@ -316,6 +318,12 @@ namespace Aurora.PainterlyTypes
             {
                 pMesh.deviceVerts = accelerator.Allocate1D(build.Vertices);
             });
+            }
+            catch
+            {
+                pMesh.Dispose();
+                throw;
+            }
 
             totalWatch.Stop();
             stageTimings.Add(new KeyValuePair<string, long>($"{scope} Total", totalWatch.ElapsedMilliseconds));
