@@ -20,7 +20,7 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.SpatialSearch
         public MemoryBuffer1D<int, Stride1D.Dense> deviceSearchCount;
         public MemoryBuffer1D<int, Stride1D.Dense> deviceFlags;
 
-        public int Capacity => hostSearchList?.Length ?? 0;
+        public int Capacity => deviceSearchList != null ? (int)deviceSearchList.Length : 0;
 
         public SearchList()
         {
