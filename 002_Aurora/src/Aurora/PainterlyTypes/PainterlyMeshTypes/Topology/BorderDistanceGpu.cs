@@ -137,6 +137,7 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.Topology
 
                 bool currentIsA = true;
                 int completedIterations = 0;
+                bool converged = false;
 
                 while (completedIterations < maxIterations)
                 {
@@ -188,8 +189,14 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.Topology
                         "Solving border distance field (ILGPU)");
 
                     if (changedHost[0] == 0)
+                    {
+                        converged = true;
                         break;
+                    }
                 }
+
+                if (!converged)
+                    return false;
 
                 distance = currentIsA
                     ? deviceDistanceA.GetAsArray1D()
