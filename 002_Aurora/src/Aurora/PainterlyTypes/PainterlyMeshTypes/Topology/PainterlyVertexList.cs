@@ -294,13 +294,15 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.Topology
                     hostNakedVertices[i] = 1;
                 }
             });
-            this.deviceNakedVertices.Dispose();
+            this.deviceNakedVertices?.Dispose();
             this.deviceNakedVertices = accelerator.Allocate1D(this.hostNakedVertices);
         }
 
         public void UpdateVertexTopology(PainterlyExpansion.PainterlyTypes.VertexTopology vertexTopology, ILGPU.Runtime.Accelerator accelerator)
         {
             hostVertexTopology = vertexTopology;
+            deviceConnectedVertices?.Dispose();
+            deviceConnectedVertexCounts?.Dispose();
             deviceConnectedVertices = accelerator.Allocate2DDenseX(vertexTopology.ConnectedVertices);
             deviceConnectedVertexCounts = accelerator.Allocate1D(vertexTopology.Count);
         }
@@ -317,8 +319,8 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.Topology
         public void UpdateVertexTopologyData(PainterlyExpansion.PainterlyTypes.VertexTopology vertexTopology, ILGPU.Runtime.Accelerator accelerator)
         {
             this.hostVertexTopology = vertexTopology;
-            this.deviceConnectedVertices.Dispose();
-            this.deviceConnectedVertexCounts.Dispose();
+            this.deviceConnectedVertices?.Dispose();
+            this.deviceConnectedVertexCounts?.Dispose();
             this.deviceConnectedVertices = accelerator.Allocate2DDenseX(vertexTopology.ConnectedVertices);
             this.deviceConnectedVertexCounts = accelerator.Allocate1D(vertexTopology.Count);
         }
