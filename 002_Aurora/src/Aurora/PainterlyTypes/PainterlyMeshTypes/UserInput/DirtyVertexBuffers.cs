@@ -143,7 +143,7 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.UserInput
         }
 
         /// <summary>
-        /// Reads only the valid active move indices; hostMoveIndices is resized to hold exactly these.
+        /// Reads only the valid active move indices; they are copied into the front of hostMoveIndices.
         /// </summary>
         public int[] ReadActiveIndices()
         {
@@ -157,7 +157,7 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.UserInput
             int[] indices = new int[count];
             deviceMoveList.View.SubView(0, count).CopyToCPU(indices);
 
-            if (hostMoveIndices == null || hostMoveIndices.Length != count)
+            if (hostMoveIndices == null || hostMoveIndices.Length < count)
             {
                 hostMoveIndices = new int[count];
             }
