@@ -35,7 +35,7 @@ namespace Aurora.PainterlyTypes.PainterlyMeshTypes.UserInput
             deviceDistanceField.Dispose();
 
             int newVertexCount = vertexCount;
-            int defaultMouseSampleDepth = 25;
+            int defaultMouseSampleDepth = hostDistanceField.GetLength(1);
 
             hostDistanceField = new float[newVertexCount, defaultMouseSampleDepth];
             deviceDistanceField = accelerator.Allocate2DDenseX(hostDistanceField);
