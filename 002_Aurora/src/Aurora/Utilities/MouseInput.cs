@@ -117,7 +117,10 @@ namespace Aurora.Utilities
                 {
                     for (int j = 0; j < mouseIndices[i].Count; j++)
                     {
-                        mousePainter(mouseIndices[i][j], i, mesh, activeRange, samples, keys, edgeCurves, mRad);
+                        lock (activeRange)
+                        {
+                            mousePainter(mouseIndices[i][j], i, mesh, activeRange, samples, keys, edgeCurves, mRad);
+                        }
                     }
                 });
             }
@@ -131,10 +134,15 @@ namespace Aurora.Utilities
                 Boolean isChanged = false;
                 for (int j = 0; j < mouseIndices.Length; j++)
                 {
+                    if (mouseIndices[j] == null) { continue; }
                     if (keys[j] == 2)
                     {
                         isChanged = true;
-                        smoothVecs = MouseInput.LaplacianSmoothVector(mesh, mouseIndices[j], mRad, samples[j], 1, brushStrength, sculptingForce, meshTopology.vertexTopology.ConnectedVertices);
+                        Vector3f[] sampleVecs = MouseInput.LaplacianSmoothVector(mesh, mouseIndices[j], mRad, samples[j], 1, brushStrength, sculptingForce, meshTopology.vertexTopology.ConnectedVertices);
+                        for (int k = 0; k < sampleVecs.Length; k++)
+                        {
+                            smoothVecs[k] += sampleVecs[k];
+                        }
                     }
                     else if ((keys[j] == 3) || (keys[j] == 4))
                     {
