@@ -100,7 +100,17 @@ namespace Aurora.Utilities
 
             int[] flags = new int[n];
             int[] isZero = new int[n];
-            int maxBits = (int)Math.Floor(Math.Log((double)srcKeys.Max(), 2));
+            int orKeys = 0;
+            for (int i = 0; i < n; i++)
+            {
+                orKeys |= srcKeys[i];
+            }
+
+            int maxBits = -1;
+            while (maxBits < 31 && (orKeys >> (maxBits + 1)) != 0)
+            {
+                maxBits++;
+            }
 
             for (int bit = 0; bit <= maxBits; bit++)
             {
@@ -108,7 +118,7 @@ namespace Aurora.Utilities
 
                 Parallel.For(0, n, i =>
                 {
-                    bool isZeroFlag = (srcKeys[i] & bitMask) == 0;
+                    bool isZeroFlag = ((srcKeys[i] & bitMask) == 0) != (bit == 31);
                     flags[i] = isZeroFlag ? 0 : 1;
                     isZero[i] = isZeroFlag ? 1 : 0;
                 });
