@@ -344,11 +344,11 @@ namespace PainterlyExpansion.Behaviours
             {
                 float totalWeight = 0;
                 Vector3f neighbourVertex = new Vector3f(0, 0, 0);
-                Vector3f mainVertex = m.FaceNormals[i];
+                Vector3f mainVertex = normals[i];
 
                 foreach (int f in m.Faces.AdjacentFaces(i))
                 {
-                    Vector3f v = m.FaceNormals[f] - mainVertex;
+                    Vector3f v = normals[f] - mainVertex;
                     float length = v.Length;
                     v.Unitize();
 
@@ -357,7 +357,8 @@ namespace PainterlyExpansion.Behaviours
                     neighbourVertex += slop;
                     totalWeight += weight;
                 }
-                neighbourVertex /= totalWeight;
+                if (totalWeight > 0)
+                    neighbourVertex /= totalWeight;
                 n1[i] = neighbourVertex * 0.5f;
 
             });
@@ -369,14 +370,14 @@ namespace PainterlyExpansion.Behaviours
             {
                 float totalWeight = 0;
                 Vector3f neighbourVertex = new Vector3f(0, 0, 0);
-                Vector3f mainVertex = m.FaceNormals[i];
+                Vector3f mainVertex = normals[i];
 
                 for (int j = 0; j < 3; j++)
                 {
                     int nId = aFT[i, j];
                     if (nId != -1)
                     {
-                        Vector3f v = m.FaceNormals[nId] - mainVertex;
+                        Vector3f v = normals[nId] - mainVertex;
                         float length = v.Length;
                         v.Unitize();
 
@@ -388,7 +389,8 @@ namespace PainterlyExpansion.Behaviours
                     }
 
                 }
-                neighbourVertex /= totalWeight;
+                if (totalWeight > 0)
+                    neighbourVertex /= totalWeight;
                 n1[i] = neighbourVertex * 0.5f;
             });
         }
@@ -419,7 +421,8 @@ namespace PainterlyExpansion.Behaviours
                     }
 
                 }
-                neighbourVertex /= totalWeight;
+                if (totalWeight > 0)
+                    neighbourVertex /= totalWeight;
                 n1[i] = neighbourVertex * 0.5f;
             });
         }
@@ -429,7 +432,9 @@ namespace PainterlyExpansion.Behaviours
         {
             Parallel.For(0, m.Faces.Count, i =>
             {
-                int[] faceVId = m.Faces.GetTopologicalVertices(i);
+                int[] faceVId = m.Faces[i].IsQuad
+                    ? new int[] { m.Faces[i].A, m.Faces[i].B, m.Faces[i].C, m.Faces[i].D }
+                    : new int[] { m.Faces[i].A, m.Faces[i].B, m.Faces[i].C };
                 float totalDist = 0;
                 Vector3f totalSlop = new Vector3f(0, 0, 0);
                 for (int j = 0; j < faceVId.Length; j++)
