@@ -96,6 +96,7 @@ namespace PainterlyExpansion.Behaviours
             Parallel.For(0, searchList.Count, h =>
             {
                 int i = searchList[h];
+                int count = 0;
                 List<Vector3d> vFacts = new List<Vector3d>();
 
                 for (int j = 0; j < crvs.Count; j++)
@@ -141,11 +142,14 @@ namespace PainterlyExpansion.Behaviours
                         }
                         div = 1 - div;
 
-                        rFactor[i] = finalFactor * force * div;
-
+                        rFactor[i] += finalFactor * force * div;
+                        count++;
                     }
                 }
-
+                if (count > 0)
+                {
+                    rFactor[i] /= count;
+                }
             });
 
 
