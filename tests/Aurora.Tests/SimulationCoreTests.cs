@@ -113,7 +113,7 @@ namespace Aurora.Tests
         [Fact]
         public void SparseEulerianStep_PushesACrowdedPatchOutward()
         {
-            int n = 9;
+            int n = 60;
             var verts = new Vector3[n * n];
             for (int y = 0; y < n; y++)
                 for (int x = 0; x < n; x++)
@@ -124,12 +124,22 @@ namespace Aurora.Tests
             using (var solver = new EulerianExpansionSparseSolver(accelerator))
             using (var active = accelerator.Allocate1D(Enumerable.Range(0, verts.Length).ToArray()))
             {
-                solver.InitializeFromVertices(verts, 0.5f, targetCountPerCell: 0.001f, maxBricks: 1024, hashCapacity: 4096);
+                solver.InitializeFromVertices(verts, 0.5f, targetCountPerCell: 0.001f, maxBricks: 8192, hashCapacity: 16384);
                 solver.Step(mesh, active.View, verts.Length);
                 accelerator.Synchronize();
 
-                Assert.True(solver.LastActiveBrickCount > 0);
                 Assert.False(solver.LastOverflowed);
+                // each vertex touches the bricks of the 2x2x2 cells around it (cell centres at +0.5), each brick once
+                var bricks = new HashSet<(int, int, int)>();
+                foreach (Vector3 p in verts)
+                {
+                    int x = (int)Math.Floor((p.X - solver.Config.Origin.X) * solver.Config.InvCellSize - 0.5f);
+                    int y = (int)Math.Floor((p.Y - solver.Config.Origin.Y) * solver.Config.InvCellSize - 0.5f);
+                    int z = (int)Math.Floor((p.Z - solver.Config.Origin.Z) * solver.Config.InvCellSize - 0.5f);
+                    for (int k = 0; k < 8; k++)
+                        bricks.Add(((x + (k & 1)) >> 2, (y + (k >> 1 & 1)) >> 2, (z + (k >> 2)) >> 2));
+                }
+                Assert.Equal(bricks.Count, solver.LastActiveBrickCount);
                 Vector3[] motion = mesh.MotionVectors.deviceMotionVectors.GetAsArray1D();
                 float[] weights = mesh.MotionVectors.deviceWeights.GetAsArray1D();
 

@@ -84,8 +84,8 @@ namespace PainterlyExpansion.PainterlyGPU
                 {
                     Int32 prev = Atomic.CompareExchange(
                         ref hashSlots[s],
-                        EulerianSparseGridConfig.HashLocked,
-                        EulerianSparseGridConfig.HashEmpty);
+                        EulerianSparseGridConfig.HashEmpty,
+                        EulerianSparseGridConfig.HashLocked);
 
                     if (prev == EulerianSparseGridConfig.HashEmpty)
                     {
@@ -105,11 +105,15 @@ namespace PainterlyExpansion.PainterlyGPU
                         return bi;
                     }
 
+                    probe--;
                     continue;
                 }
 
                 if (old == EulerianSparseGridConfig.HashLocked)
+                {
+                    probe--;
                     continue;
+                }
 
                 Int32 idx = old - 1;
                 if (brickX[idx] == bx && brickY[idx] == by && brickZ[idx] == bz)
