@@ -130,20 +130,24 @@ namespace PainterlyExpansion.PainterlyGPU
 
         public void CreateContext()
         {
+            ResetRuntime();
             context = Context.Create((builder) => { builder.AllAccelerators().EnableAlgorithms(); });
         }
         public int CreateCudaContext()
         {
+            ResetRuntime();
             context = Context.Create((builder) => { builder.Cuda().EnableAlgorithms(); });
             return context.GetCudaDevices().Count;
         }
         public void Init(int index)
         {
+            DisposeAcceleratorOnly();
             accelerator = context.Devices[index].CreateAccelerator(context);
         }
 
         public void InitCuda(int index)
         {
+            DisposeAcceleratorOnly();
             accelerator = context.GetCudaDevice(index).CreateAccelerator(context);
         }
 
