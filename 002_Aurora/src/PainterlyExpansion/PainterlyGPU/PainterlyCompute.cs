@@ -1007,6 +1007,8 @@ namespace PainterlyExpansion.PainterlyGPU
             );
 
             accelerator.Synchronize();
+            if (copyToCpu)
+                painterlyMesh.Normals.deviceVertexNormals.CopyToCPU(painterlyMesh.Normals.hostVertexNormals);
             activeView.Dispose();
         }
 
@@ -1167,7 +1169,9 @@ namespace PainterlyExpansion.PainterlyGPU
                     ParallelRadixSort.Sort(hashKeys, indiceKeys, 11, -1);
 
 
+                    painterlyMesh.SpatialHash.deviceIndices.Dispose();
                     painterlyMesh.SpatialHash.deviceIndices = accelerator.Allocate1D(indiceKeys);
+                    painterlyMesh.SpatialHash.deviceKey.Dispose();
                     painterlyMesh.SpatialHash.deviceKey = accelerator.Allocate1D(hashKeys);
 
                     kernelSort = "\n Sort Time: " + System.Math.Round(watchSort.Elapsed.TotalMilliseconds, fd).ToString() + "ms";
