@@ -138,16 +138,11 @@ namespace Aurora.Tests
         public void RunFramesKeepChangingTheMeshWhileItIsActive()
         {
             Reset(Grid(20));
-            Brush(new Point3d(0, 0, 0), 2);
+            Brush(new Point3d(-25, -25, 0), 2);
             Mesh afterBrush = Output().DuplicateMesh();
-            double moved = 0;
-            // The CPU accelerator's kernels don't land the same amount of work in every frame: allow a few rounds of frames.
-            for (int round = 0; round < 5 && moved <= 1e-4; round++)
-            {
-                Frames(4);
-                Mesh afterFrames = Output();
-                moved = Enumerable.Range(0, afterBrush.Vertices.Count).Max(i => afterFrames.Vertices[i].DistanceTo(afterBrush.Vertices[i]));
-            }
+            Frames(4);
+            Mesh afterFrames = Output();
+            double moved = Enumerable.Range(0, afterBrush.Vertices.Count).Max(i => afterFrames.Vertices[i].DistanceTo(afterBrush.Vertices[i]));
             Assert.True(moved > 1e-4);
         }
 

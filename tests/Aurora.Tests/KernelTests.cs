@@ -1,7 +1,9 @@
 using Aurora.PainterlyGPU;
+using Aurora.PainterlyTypes.PainterlyMeshTypes.Topology;
 using ILGPU;
 using ILGPU.Runtime;
 using ILGPU.Runtime.CPU;
+using PainterlyExpansion.PainterlyGPU;
 using PainterlyExpansion.PainterlyTypes;
 using Xunit;
 
@@ -32,6 +34,36 @@ namespace Aurora.Tests
             // Vertex 2 has no normal yet: it gets +Z.
             Assert.Equal(new[] { 0f, 0f, 1f, 0f, 1f, 0f }, compactNormals.GetAsArray1D());
             Assert.Equal(new[] { 0.25f, 0.5f }, compactActive.GetAsArray1D());
+        }
+
+        [Fact]
+        public void BendingResistanceWeighsEachInnerEdgeOnItsFourVerticesOnTheCpuAccelerator()
+        {
+            using var context = Context.Create(b => b.CPU());
+            using var accelerator = context.CreateCPUAccelerator(0);
+            var kernel = accelerator.LoadAutoGroupedStreamKernel<Index1D, ArrayView<Vector3>, ArrayView<HalfEdgeGPU>, ArrayView<int>,
+                ArrayView<Vector3>, ArrayView<float>, ArrayView<float>, ArrayView<float>>(PainterlyKernel.CalculateBendingResistance);
+
+            var b = PainterlyMeshTopologyBuilder.Build(FaceAdjacencyTests.Grid(60), 16, true, null, true, true, accelerator);
+            HalfEdgeGPU[] he = b.HalfEdges;
+            using var verts = accelerator.Allocate1D(b.Vertices);
+            using var halfEdges = accelerator.Allocate1D(he);
+            using var activeHalfEdges = accelerator.Allocate1D<int>(1);
+            using var vecs = accelerator.Allocate1D(new Vector3[b.Vertices.Length]);
+            using var weights = accelerator.Allocate1D(new float[b.Vertices.Length]);
+            using var bendingWeight = accelerator.Allocate1D(new[] { 1f, 1f });
+            using var collisionDist = accelerator.Allocate1D(new[] { 1000f });
+
+            kernel(he.Length / 2, verts.View, halfEdges.View, activeHalfEdges.View, vecs.View, weights.View, bendingWeight.View, collisionDist.View);
+            accelerator.Synchronize();
+
+            // An edge with a face on both sides adds 1 to its ends and to the two opposite corners; none is longer than 1000.
+            var expected = new float[b.Vertices.Length];
+            for (int e = 0; e < he.Length; e += 2)
+                if (he[e].AdjacentFace >= 0 && he[e + 1].AdjacentFace >= 0)
+                    foreach (int h in new[] { e, e + 1, he[e].PrevHalfEdge, he[e + 1].PrevHalfEdge })
+                        expected[he[h].StartVertex]++;
+            Assert.Equal(expected, weights.GetAsArray1D());
         }
     }
 }

@@ -228,6 +228,14 @@ namespace PainterlyExpansion.PainterlyGPU
             return v;
         }
 
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        private static void AtomicAddVec(ArrayView<Vector3> view, int idx, Vector3 v)
+        {
+            Atomic.Add(ref view[idx].X, v.X);
+            Atomic.Add(ref view[idx].Y, v.Y);
+            Atomic.Add(ref view[idx].Z, v.Z);
+        }
+
         public static void CalculateDevelopabilityFaceTargets(
             Index1D index,
             ArrayView2D<int, Stride2D.DenseX> faceVertices,
@@ -737,8 +745,8 @@ namespace PainterlyExpansion.PainterlyGPU
                         {
                             Vector3 SourceVec = SearchVert - SourceVert;
                             SourceVec *= weight * 0.5f * (dist - cellDist) / dist;
-                            vecs[searchIndices[i]] += SourceVec;
-                            weights[searchIndices[i]] += weight;
+                            AtomicAddVec(vecs, searchIndices[i], SourceVec);
+                            Atomic.Add(ref weights[searchIndices[i]], weight);
                         }
                     }
                 }
@@ -878,8 +886,8 @@ namespace PainterlyExpansion.PainterlyGPU
                         {
                             Vector3 SearchVec = normals[SearchPos];
                             SearchVec *= (cellDist - dist) / dist;
-                            vecs[searchIndices[i]] += SearchVec;
-                            weights[searchIndices[i]] += weight;
+                            AtomicAddVec(vecs, searchIndices[i], SearchVec);
+                            Atomic.Add(ref weights[searchIndices[i]], weight);
                         }
                     }
                 }
@@ -926,14 +934,14 @@ namespace PainterlyExpansion.PainterlyGPU
 
             PlaneGPU p = new PlaneGPU(avg, normal);
 
-            vecs[v0] += bendingWeight[0] * (p.ClosestPoint(p0) - p0);
-            vecs[v1] += bendingWeight[0] * (p.ClosestPoint(p1) - p1);
-            vecs[v2] += bendingWeight[0] * (p.ClosestPoint(p2) - p2);
-            vecs[v3] += bendingWeight[0] * (p.ClosestPoint(p3) - p3);
-            weights[v0] += bendingWeight[0];
-            weights[v1] += bendingWeight[0];
-            weights[v2] += bendingWeight[0];
-            weights[v3] += bendingWeight[0];
+            AtomicAddVec(vecs, v0, bendingWeight[0] * (p.ClosestPoint(p0) - p0));
+            AtomicAddVec(vecs, v1, bendingWeight[0] * (p.ClosestPoint(p1) - p1));
+            AtomicAddVec(vecs, v2, bendingWeight[0] * (p.ClosestPoint(p2) - p2));
+            AtomicAddVec(vecs, v3, bendingWeight[0] * (p.ClosestPoint(p3) - p3));
+            Atomic.Add(ref weights[v0], bendingWeight[0]);
+            Atomic.Add(ref weights[v1], bendingWeight[0]);
+            Atomic.Add(ref weights[v2], bendingWeight[0]);
+            Atomic.Add(ref weights[v3], bendingWeight[0]);
 
             int u = halfedges[e0].StartVertex;
             int v = halfedges[e1].StartVertex;
@@ -951,10 +959,10 @@ namespace PainterlyExpansion.PainterlyGPU
                 {
                     Vector3 V2 = vector / dist;
                     Vector3 vec = weight * d * V2;
-                    vecs[u] += vec;
-                    vecs[v] -= vec;
-                    weights[u] += weight;
-                    weights[v] += weight;
+                    AtomicAddVec(vecs, u, vec);
+                    AtomicAddVec(vecs, v, -1f * vec);
+                    Atomic.Add(ref weights[u], weight);
+                    Atomic.Add(ref weights[v], weight);
                 }
             }
         }
@@ -1093,11 +1101,11 @@ namespace PainterlyExpansion.PainterlyGPU
                         
                         if (keys[i] == 0 && keys[i] != 1 && keys[i] != 11)
                         {
-                            activeRange[SearchPos] += modifier;
+                            Atomic.Add(ref activeRange[SearchPos], modifier);
                         }
                         else if (keys[i] == 1)
                         {
-                            activeRange[SearchPos] -= modifier;
+                            Atomic.Add(ref activeRange[SearchPos], -modifier);
                         }
 
                         if (activeRange[SearchPos] < 0.0f) activeRange[SearchPos] = 0.0f;
@@ -1115,7 +1123,7 @@ namespace PainterlyExpansion.PainterlyGPU
                             averageV /= (float)vertC;
                             Vector3 normalfin = (averageV - verts[SearchPos]);
 
-                            vecs[SearchPos] += (normalfin / 2) * modifier;
+                            AtomicAddVec(vecs, SearchPos, (normalfin / 2) * modifier);
                         }
 
                         // 3- drag / push / 4- pull
@@ -1125,7 +1133,7 @@ namespace PainterlyExpansion.PainterlyGPU
                             {
                                 modifier *= (-1.0f);
                             }
-                            vecs[SearchPos] += modifier * (camDir[i] * (weight / 2.5f));
+                            AtomicAddVec(vecs, SearchPos, modifier * (camDir[i] * (weight / 2.5f)));
                         }
                     }
                 }
@@ -1150,7 +1158,7 @@ namespace PainterlyExpansion.PainterlyGPU
             VecFin = Vector3.Normalize(VecFin);
             VecFin *= mForce * activeRange[searchIndices[i]];
 
-            int vertC = vertCount[index];
+            int vertC = vertCount[searchIndices[i]];
             Vector3 averageV;
             averageV = new Vector3(0, 0, 0);
 
@@ -1170,11 +1178,11 @@ namespace PainterlyExpansion.PainterlyGPU
             Vector3 normalfin;
             normalfin = (averageV - verts[searchIndices[i]]) * activeRange[searchIndices[i]];
             vecs[searchIndices[i]] = VecFin + normalfin;
-            if (activeRange[i] > 0.0f)
+            if (activeRange[searchIndices[i]] > 0.0f)
             {
-                activeRange[i] -= 0.25f / 100.0f;
-                if (activeRange[i] < 0.0f)
-                    activeRange[i] = 0.0f;
+                activeRange[searchIndices[i]] -= 0.25f / 100.0f;
+                if (activeRange[searchIndices[i]] < 0.0f)
+                    activeRange[searchIndices[i]] = 0.0f;
             }
         }
     }
