@@ -16,7 +16,7 @@ namespace PainterlyExpansion.PainterlyTypes
         public static float Sqrt(float x)
         {
             if (x == 0f) return 0f;
-            float val = x;
+            float val = XMath.Sqrt(x);
             int iter = 0;
             while (iter++ < 5)
             {
