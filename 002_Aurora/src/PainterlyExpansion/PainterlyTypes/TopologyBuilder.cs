@@ -284,7 +284,7 @@ namespace PainterlyExpansion.PainterlyTypes
             });
 
 
-            Parallel.For(knownVertexCount, pMesh.Vertices.Count, i =>
+            Parallel.For(0, pMesh.Vertices.Count, i =>
             {
                 int[] vertArray = pMesh.Vertices.GetConnectedVertices(i);
                 int n = vertArray.Length;
