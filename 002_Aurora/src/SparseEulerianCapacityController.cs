@@ -43,6 +43,7 @@ public sealed class SparseEulerianCapacityController
             // Each overflow frame at least doubles MaxBricks unless MaxBricks is already at
             // MaxMaxBricks.
             GrowTo(Math.Max(MaxBricks * 2, targetFromWork));
+            _lastActiveCount = activeCount;
             _underUtilizedFrames = 0;
             return true;
         }
@@ -75,6 +76,7 @@ public sealed class SparseEulerianCapacityController
             // least 32768.
             int target = predictedBricks;
             GrowTo(target);
+            _lastActiveCount = activeCount;
             _underUtilizedFrames = 0;
             return true;
         }
