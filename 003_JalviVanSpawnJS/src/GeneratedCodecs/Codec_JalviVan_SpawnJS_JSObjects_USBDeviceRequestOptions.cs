@@ -23,10 +23,10 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
         public override void WriteMembers(JSTape tape, global::JalviVan.SpawnJS.JSObjects.USBDeviceRequestOptions value)
         {
             var _v_Filters = value.Filters;
-            // Unlike every other member in these codecs, a null Filters is written as an explicit
-            // null, so the JS object carries a "filters" key holding null. Only ExclusionFilters
+            // Like every other member in these codecs, a null Filters is written as absent,
+            // so the JS object carries no "filters" key. ExclusionFilters likewise
             // becomes absent when null.
-            if (_v_Filters is null) { tape.WriteNull(); } else { _w0.Write(tape, _v_Filters); }
+            if (_v_Filters is null) { tape.WriteAbsent(); } else { _w0.Write(tape, _v_Filters); }
             var _v_ExclusionFilters = value.ExclusionFilters;
             if (_v_ExclusionFilters is null) { tape.WriteAbsent(); } else { _w1.Write(tape, _v_ExclusionFilters); }
         }
