@@ -261,7 +261,7 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
             if (_tmp1 is null) tape.WriteNull();
             else _w1.Write(tape, _tmp1);
             var _tmp2 = value.Path;
-            if (_tmp2 is null) tape.WriteNull();
+            if (_tmp2 is null) tape.WriteAbsent();
             else _w2.Write(tape, _tmp2);
             var _tmp3 = value.Partitioned;
             if (_tmp3 is null) tape.WriteNull();
