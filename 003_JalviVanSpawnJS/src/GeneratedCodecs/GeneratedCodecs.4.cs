@@ -519,8 +519,8 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 
         public Codec_JalviVan_SpawnJS_JSObjects_EncodeIntoProgress()
             : base(
-                new[] { "read", "wrtitten" },
-                new[] { "read", "wrtitten" }) { }
+                new[] { "read", "written" },
+                new[] { "read", "written" }) { }
 
         public override void WriteMembers(JSTape tape, JalviVan.SpawnJS.JSObjects.EncodeIntoProgress value)
         {
