@@ -71,15 +71,15 @@ namespace JalviVan.SpawnJS.GeneratedCodecs
 		public override void WriteMembers(global::JalviVan.SpawnJS.JSTape tape, AudioWorkletNodeOptions value)
 		{
 			var _v0 = value.NumberOfInputs;
-			if (!_v0.HasValue) { tape.WriteNull(); } else { _w0.Write(tape, _v0); }
+			if (!_v0.HasValue) { tape.WriteAbsent(); } else { _w0.Write(tape, _v0); }
 			var _v1 = value.NumberOfOutputs;
-			if (!_v1.HasValue) { tape.WriteNull(); } else { _w1.Write(tape, _v1); }
+			if (!_v1.HasValue) { tape.WriteAbsent(); } else { _w1.Write(tape, _v1); }
 			var _v2 = value.OutputChannelCount;
-			if (_v2 is null) { tape.WriteNull(); } else { _w2.Write(tape, _v2); }
+			if (_v2 is null) { tape.WriteAbsent(); } else { _w2.Write(tape, _v2); }
 			var _v3 = value.ParameterData;
-			if (_v3 is null) { tape.WriteNull(); } else { _w3.Write(tape, _v3); }
+			if (_v3 is null) { tape.WriteAbsent(); } else { _w3.Write(tape, _v3); }
 			var _v4 = value.ProcessorOptions;
-			if (_v4 is null) { tape.WriteNull(); } else { _w4.Write(tape, _v4); }
+			if (_v4 is null) { tape.WriteAbsent(); } else { _w4.Write(tape, _v4); }
 		}
 		protected override global::JalviVan.SpawnJS.JSSchema[] ReadMemberSchemas() => new global::JalviVan.SpawnJS.JSSchema[]{_r0.Schema, _r1.Schema, _r2.Schema, _r3.Schema, _r4.Schema};
 		public override AudioWorkletNodeOptions ReadMembers(ref global::JalviVan.SpawnJS.JSTapeReader reader)
