@@ -158,7 +158,7 @@ namespace JalviVan.SpawnJS.Cryptography
                 // For 32 bytes of ciphertext the buffer is 48 bytes: the original 32 followed by
                 // the helper block at offset 32.
                 dataToDecrypt.Set(decryptedLastBlockData, lastBlockLength);
-                var encryptedWrongIVResult = await SubtleCrypto.Decrypt(new AesCbcParams { Iv = iv }, wasmKey.Key, dataToDecrypt);
+                using var encryptedWrongIVResult = await SubtleCrypto.Decrypt(new AesCbcParams { Iv = iv }, wasmKey.Key, dataToDecrypt);
                 return new Uint8Array(encryptedWrongIVResult);
             }
             using var encryptedRaw = await SubtleCrypto.Decrypt(new AesCbcParams { Iv = iv }, wasmKey.Key, encryptedData);
