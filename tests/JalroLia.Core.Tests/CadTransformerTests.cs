@@ -85,7 +85,8 @@ public class CadTransformerTests : IDisposable
                 72, 1, 10, 3_500_000, 20, 5_500_000, 11, 3_500_010, 21, 5_500_000,
                 72, 2, 10, 3_500_005, 20, 5_500_000, 40, 5, 50, 0, 51, 180, 73, 1,
                 97, 0, 75, 0, 76, 1, 52, 45, 41, 2, 98, 1, 10, 3_500_005, 20, 5_500_002)
-            + E("MTEXT", 10, 3_500_000, 20, 5_500_000, 40, 3, 1, "A"));
+            + E("MTEXT", 10, 3_500_000, 20, 5_500_000, 40, 3, 1, "A")
+            + E("POINT", 10, 3_500_000, 20, 5_500_000, 210, 0, 220, 0, 230, -1));
 
         var ergebnis = Umrechnen(quelle);
 
@@ -106,6 +107,7 @@ public class CadTransformerTests : IDisposable
         var mtext = ents.OfType<MText>().Single();
         Assert.Equal(Math.Sin(Rahmen.RotationRad), mtext.AlignmentPoint.Y, 1e-12);
         Assert.Equal(3 * Rahmen.Scale, mtext.Height, 1e-12);
+        Assert.Equal(499_925.1635, ents.OfType<Point>().Single().Location.X, 0.0001);   // WCS trotz Normale -Z
     }
 
     [Theory]

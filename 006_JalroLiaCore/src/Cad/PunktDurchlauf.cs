@@ -133,9 +133,10 @@ namespace JalroLia.Core.Cad
 
         private static void Entitaet(Entity e, PunktFilter welt)
         {
-            PunktFilter f = Extrusionsrichtung(e) is { } n && !IstRegelrichtung(n)
+            PunktFilter f = !(e is Point || e is MText || e is Dimension)
+                && Extrusionsrichtung(e) is { } n && !IstRegelrichtung(n)
                 ? ImWeltsystem(welt, n)
-                : welt;        // +Z oder keine Extrusion: WCS == OCS
+                : welt;        // +Z, keine Extrusion oder Punkte im WCS
 
             switch (e)
             {
@@ -165,6 +166,7 @@ namespace JalroLia.Core.Cad
                             var v = lwp.Vertices[i];
                             var q = f(new XYZ(v.Location.X, v.Location.Y, elev));
                             v.Location = new XY(q.X, q.Y);
+                            lwp.Elevation = q.Z;
                         }
                         return;
                     }
@@ -231,16 +233,17 @@ namespace JalroLia.Core.Cad
                 case Hatch ha:
                     {
                         var elev = ha.Elevation;
+                        PunktFilter fh = p => { var q = f(p); ha.Elevation = q.Z; return q; };
                         for (int i = 0; i < ha.SeedPoints.Count; i++)
                         {
                             var sp = ha.SeedPoints[i];
-                            var q = f(new XYZ(sp.X, sp.Y, elev));
+                            var q = fh(new XYZ(sp.X, sp.Y, elev));
                             ha.SeedPoints[i] = new XY(q.X, q.Y);
                         }
                         foreach (var path in ha.Paths)
                         {
                             foreach (var edge in path.Edges)
-                                Hatchkante(edge, elev, f);
+                                Hatchkante(edge, elev, fh);
                             Ausfuehren(path.Entities, welt);
                         }
                         return;
@@ -339,7 +342,8 @@ namespace JalroLia.Core.Cad
         private static void Bemassung(Dimension d, PunktFilter f)
         {
             d.DefinitionPoint = f(d.DefinitionPoint);
-            d.TextMiddlePoint = f(d.TextMiddlePoint);
+            PunktFilter ft = IstRegelrichtung(d.Normal) ? f : ImWeltsystem(f, d.Normal);
+            d.TextMiddlePoint = ft(d.TextMiddlePoint);   // Textmittelpunkt im OCS
         }
 
         /// <summary>
