@@ -228,18 +228,20 @@ public partial class MainWindow : Window
         catch (Exception ex)
         {
             // kein Mailprogramm eingerichtet: Inhalte in die Zwischenablage legen
+            bool abgelegt = false;
             try
             {
                 System.Windows.Clipboard.SetText(
                     $"An: {SupportAdresse}\r\nBetreff: {betreff}\r\n\r\n{korpus}");
+                abgelegt = true;
             }
             catch
             {
             }
             MessageBox.Show(
                 $"Es ließ sich kein Mailprogramm öffnen ({ex.Message}).\n\n" +
-                $"Bitte schreiben Sie an {SupportAdresse} - Betreff und technische Angaben " +
-                $"liegen in der Zwischenablage.",
+                $"Bitte schreiben Sie an {SupportAdresse}" +
+                (abgelegt ? " - Betreff und technische Angaben liegen in der Zwischenablage." : "."),
                 "JALROLIA – Support", MessageBoxButton.OK, MessageBoxImage.Information);
         }
     }
@@ -350,7 +352,7 @@ public partial class MainWindow : Window
             _dateien.Add(new DateiEintrag(pfad));
             _einstellungen.ZuletztGeoeffneterOrdner = Path.GetDirectoryName(pfad) ?? "";
         }
-        StartKnopf.IsEnabled = _dateien.Count > 0;
+        StartKnopf.IsEnabled = _dateien.Count > 0 && _abbruch is null;
     }
 
     internal static bool IstCadDatei(string p)
@@ -396,7 +398,7 @@ public partial class MainWindow : Window
     {
         foreach (var eintrag in DateiListe.SelectedItems.Cast<DateiEintrag>().ToList())
             _dateien.Remove(eintrag);
-        StartKnopf.IsEnabled = _dateien.Count > 0;
+        StartKnopf.IsEnabled = _dateien.Count > 0 && _abbruch is null;
     }
 
     private void ListeLeeren_Click(object sender, RoutedEventArgs e)
