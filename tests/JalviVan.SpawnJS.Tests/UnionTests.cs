@@ -22,7 +22,7 @@ public class UnionTests
     [Fact]
     public void Explicit_conversion_to_another_kind_gives_default_and_null_makes_a_null_union()
     {
-        // Documented in Union.cs: for a union holding 5, (string)u is null and (int)u is 5.
+        // Documented in Union.T5.cs: for a union holding 5, (string)u is null and (int)u is 5.
         Union<string, int, bool, double, char> u = 5;
         Assert.Null((string)u);
         Assert.Equal(5, (int)u);

@@ -18,7 +18,7 @@ namespace JalviVan.SpawnJS.JSObjects
         // No props of Special type
 
         // Nullable<SpawnJSObject> types
-        // Mode: declared in ReadableStreamGetReaderOptions.2.cs, with its doc and converter
+        // Mode: declared in ReadableStreamGetReaderOptions.Mode.cs, with its doc and converter
 
     }
 }
