@@ -91,7 +91,7 @@ namespace Aurora.MeshCore
                     }
 
                     bool legacyBoundary = legacyBoundaryFlags != null && vertexIndex < legacyBoundaryFlags.Length && legacyBoundaryFlags[vertexIndex] == 0;
-                    bool famBoundary = vertexIndex < famRuntime.VertexFlags.Length && (famRuntime.VertexFlags[vertexIndex] & 8) != 0;
+                    bool famBoundary = vertexIndex < famRuntime.VertexFlags.Length && (famRuntime.VertexFlags[vertexIndex] & (ushort)FaceAdjacencyVertexFlags.BoundaryTouching) != 0;
                     if (legacyBoundary != famBoundary)
                         boundaryParity = false;
                 }
@@ -173,7 +173,7 @@ namespace Aurora.MeshCore
                 }
 
                 bool legacyBoundary2 = legacyBoundaryFlags != null && vertexIndex >= 0 && vertexIndex < legacyBoundaryFlags.Length && legacyBoundaryFlags[vertexIndex] == 0;
-                bool famBoundary2 = vertexIndex >= 0 && vertexIndex < famRuntime.VertexFlags.Length && (famRuntime.VertexFlags[vertexIndex] & 8) != 0;
+                bool famBoundary2 = vertexIndex >= 0 && vertexIndex < famRuntime.VertexFlags.Length && (famRuntime.VertexFlags[vertexIndex] & (ushort)FaceAdjacencyVertexFlags.BoundaryTouching) != 0;
                 if (legacyBoundary2 != famBoundary2)
                     boundaryParityDirect = false;
             }
@@ -297,7 +297,7 @@ namespace Aurora.MeshCore
 
             for (int faceIndex = 0; faceIndex < faceCount; faceIndex++)
             {
-                if ((runtime.FaceFlags[faceIndex] & 4) != 0)
+                if ((runtime.FaceFlags[faceIndex] & (ushort)FaceAdjacencyFaceFlags.Dead) != 0)
                     continue;
 
                 int vA = runtime.FaceVertexA[faceIndex];

@@ -386,7 +386,7 @@ namespace Aurora.MeshCore
             int liveCount = 0;
             for (int faceIndex = 0; faceIndex < faceCount; faceIndex++)
             {
-                if ((runtime.FaceFlags[faceIndex] & 4) == 0)
+                if ((runtime.FaceFlags[faceIndex] & (ushort)FaceAdjacencyFaceFlags.Dead) == 0)
                     liveCount++;
             }
 

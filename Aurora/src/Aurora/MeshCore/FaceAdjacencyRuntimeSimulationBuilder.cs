@@ -64,13 +64,13 @@ namespace Aurora.MeshCore
 
             Parallel.For(0, vertexCount, i =>
             {
-                bool hasFlag = (i < vertexFlagsLength) && ((runtime.VertexFlags[i] & 8) != 0);
+                bool hasFlag = (i < vertexFlagsLength) && ((runtime.VertexFlags[i] & (ushort)FaceAdjacencyVertexFlags.BoundaryTouching) != 0);
                 nakedFlags[i] = !hasFlag ? 1 : 0;
             });
 
             Parallel.For(0, faceCount, faceIndex =>
             {
-                if ((runtime.FaceFlags[faceIndex] & 4) != 0)
+                if ((runtime.FaceFlags[faceIndex] & (ushort)FaceAdjacencyFaceFlags.Dead) != 0)
                     throw new InvalidOperationException("FAM-native runtime build expects live reset-time faces only; encountered a dead face in the selected runtime.");
 
                 faces[faceIndex, 0] = runtime.FaceVertexA[faceIndex];

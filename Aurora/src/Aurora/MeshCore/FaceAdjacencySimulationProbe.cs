@@ -122,7 +122,7 @@ namespace Aurora.MeshCore
 
                 bool famBoundary = vertexIndex >= 0 &&
                                    vertexIndex < famRuntime.VertexFlags.Length &&
-                                   (famRuntime.VertexFlags[vertexIndex] & 8) != 0;
+                                   (famRuntime.VertexFlags[vertexIndex] & (ushort)FaceAdjacencyVertexFlags.BoundaryTouching) != 0;
 
                 if (hostBoundary) report.BoundarySamples++;
                 if (hostBoundary != famBoundary) boundaryParity = false;
@@ -230,7 +230,7 @@ namespace Aurora.MeshCore
 
             for (int fi = 0; fi < faceCount; fi++)
             {
-                if ((runtime.FaceFlags[fi] & 4) != 0)
+                if ((runtime.FaceFlags[fi] & (ushort)FaceAdjacencyFaceFlags.Dead) != 0)
                     continue;
 
                 int a = runtime.FaceVertexA[fi];

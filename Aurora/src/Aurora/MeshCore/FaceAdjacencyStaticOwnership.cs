@@ -190,7 +190,7 @@ namespace Aurora.MeshCore
             int live = 0;
             for (int fi = 0; fi < faceCount; fi++)
             {
-                if ((runtime.FaceFlags[fi] & 4) != 0)
+                if ((runtime.FaceFlags[fi] & (ushort)FaceAdjacencyFaceFlags.Dead) != 0)
                     continue;
 
                 live++;
@@ -229,7 +229,7 @@ namespace Aurora.MeshCore
 
             for (int vi = 0; vi < count; vi++)
             {
-                if ((runtime.VertexFlags[vi] & 8) != 0)
+                if ((runtime.VertexFlags[vi] & (ushort)FaceAdjacencyVertexFlags.BoundaryTouching) != 0)
                     boundary++;
             }
 
