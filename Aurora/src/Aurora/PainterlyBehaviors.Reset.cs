@@ -57,7 +57,7 @@ namespace Aurora
 
         private void RunReset(Mesh startingMesh, Mesh attMesh, Task previousReset, CancellationToken token, Stopwatch resetWatch)
         {
-            var state = new bk { outerStageTimings = new List<KeyValuePair<string, long>>() };
+            var state = new ResetTimingState { outerStageTimings = new List<KeyValuePair<string, long>>() };
             ResetDebugLog.BeginResetSession();
             try
             {

@@ -62,12 +62,12 @@ namespace Aurora
         private static readonly StringBuilder s_diagSb = new StringBuilder(4096);
         private static volatile string s_diagSnapshot = string.Empty;
 
-        private static void RecordOuterStageTiming(string label, long elapsedMs, ref bk state)
+        private static void RecordOuterStageTiming(string label, long elapsedMs, ref ResetTimingState state)
         {
             state.outerStageTimings.Add(new KeyValuePair<string, long>(label ?? "Unnamed Stage", Math.Max(0L, elapsedMs)));
         }
 
-        private static ResetDebugLog.ResetLogSessionProfile CloseResetLogSession(ref bk state)
+        private static ResetDebugLog.ResetLogSessionProfile CloseResetLogSession(ref ResetTimingState state)
         {
             if (!state.resetLogSessionClosed)
             {
@@ -78,7 +78,7 @@ namespace Aurora
             return state.resetLogProfile;
         }
 
-        private static void WriteResetTimingSummary(long totalResetMs, ref bk state)
+        private static void WriteResetTimingSummary(long totalResetMs, ref ResetTimingState state)
         {
             long knownOuterMs = 0L;
 
