@@ -3,7 +3,6 @@ using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Special;
 
-using gh0 = Grasshopper.Kernel;
 using Rhino;
 using Rhino.Geometry;
 using Rhino.DocObjects;

@@ -2,7 +2,6 @@ using System;
 using ILGPU;
 using ILGPU.Algorithms;
 using PainterlyExpansion.PainterlyTypes;
-using F3 = PainterlyExpansion.PainterlyTypes.Vector3;
 
 namespace PainterlyExpansion.PainterlyGPU
 {
