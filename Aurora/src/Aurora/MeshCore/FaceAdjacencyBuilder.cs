@@ -122,7 +122,7 @@ namespace Aurora.MeshCore
             var nonManifoldFaceMarks = new int[faceCount];
             var boundaryVertexMarks = new int[vertCount];
             Fill(adjacentFaceBySlot, -1);
-            Fill(adjacentEdgeSlotBySlot, (byte)3);
+            Fill(adjacentEdgeSlotBySlot, GPUFace.InvalidAdjacentEdgeSlot);
 
             var bucketResolveResults = new BucketResolveResult[bucketCount];
             Parallel.For(0, bucketCount, bucket =>
@@ -230,9 +230,9 @@ namespace Aurora.MeshCore
 
                 ushort flags = face.Flags;
                 if (boundaryTouchingFaceMarks[faceIndex] != 0)
-                    flags |= 32;
+                    flags |= (ushort)FaceAdjacencyFaceFlags.BoundaryTouching;
                 if (nonManifoldFaceMarks[faceIndex] != 0)
-                    flags |= 16;
+                    flags |= (ushort)FaceAdjacencyFaceFlags.NonManifold;
                 face.Flags = flags;
                 hostFaces[faceIndex] = face;
             });
@@ -245,7 +245,7 @@ namespace Aurora.MeshCore
 
                 boundaryVertexCount++;
                 var hostVertex = hostVertices[v];
-                hostVertex.Flags = (ushort)(hostVertex.Flags | 8);
+                hostVertex.Flags = (ushort)(hostVertex.Flags | (ushort)FaceAdjacencyVertexFlags.BoundaryTouching);
                 hostVertices[v] = hostVertex;
             }
             stageStopwatch.Stop();

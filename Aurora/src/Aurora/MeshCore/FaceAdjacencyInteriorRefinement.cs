@@ -246,7 +246,7 @@ namespace Aurora.MeshCore
             runtime.AdjFace1[faceIndex] = innerNeighbor1Face;
             runtime.AdjFace2[faceIndex] = innerNeighbor2Face;
             runtime.AdjacentEdgeSlotsPacked[faceIndex] = GPUFace.PackAdjacentEdgeSlots(outerNeighborSlot, innerNeighbor1Slot, innerNeighbor2Slot);
-            runtime.FaceFlags[faceIndex] = 1;
+            runtime.FaceFlags[faceIndex] = (ushort)FaceAdjacencyFaceFlags.Interior;
             runtime.FaceGeneration[faceIndex] = (byte)Math.Min(255, parentGeneration + 1);
             runtime.FaceActivity[faceIndex] = parentActivity;
             runtime.FaceNormals[faceIndex] = inheritedNormal;

@@ -259,7 +259,7 @@ namespace Aurora.MeshCore
             int count = 0;
             for (int i = 0; i < famVertices.Length; i++)
             {
-                if ((famVertices[i].Flags & 8) != 0)
+                if ((famVertices[i].Flags & (ushort)FaceAdjacencyVertexFlags.BoundaryTouching) != 0)
                     count++;
             }
 

@@ -210,7 +210,7 @@ namespace Aurora.MeshCore
                         throw new InvalidOperationException($"FAM-native runtime build exceeded packed vertex-neighbor capacity for vertex {end}.");
                     connectedVertices[end, vEnd] = start;
 
-                    byte adjacentSlot = 3;
+                    byte adjacentSlot = GPUFace.InvalidAdjacentEdgeSlot;
                     int twinStartVertex = end;
                     if (adjacentFace >= 0)
                     {

@@ -37,7 +37,7 @@ namespace Aurora.MeshCore
             Vertices = new int3(a, b, c);
             AdjacentFaces = new int3(-1, -1, -1);
             AdjacentEdgeSlots = PackAdjacentEdgeSlots(InvalidAdjacentEdgeSlot, InvalidAdjacentEdgeSlot, InvalidAdjacentEdgeSlot);
-            Flags = 1;
+            Flags = (ushort)FaceAdjacencyFaceFlags.Interior;
             Generation = 0;
             Activity = 0f;
         }
