@@ -23,7 +23,7 @@ namespace Aurora
         {
             public bool EnsureDensePreviewDisplayStatePartial(IReadOnlyList<int> dirtyVerts, bool copyToCpu, string callerTag = null)
             {
-                var m = RuntimePainterlyMesh ?? (pCompute?.painterlyMesh as Aurora.PainterlyTypes.PainterlyMesh);
+                var m = RuntimePainterlyMesh ?? pCompute?.painterlyMesh;
                 if (m == null || pCompute == null || kernelCluster == null || dirtyVerts == null)
                     return false;
 
@@ -53,7 +53,7 @@ namespace Aurora
                 if (!EnsureDensePreviewDisplayState(true, "TryGetDensePreviewPackedBuffers"))
                     return false;
 
-                var m = RuntimePainterlyMesh ?? (pCompute?.painterlyMesh as Aurora.PainterlyTypes.PainterlyMesh);
+                var m = RuntimePainterlyMesh ?? pCompute?.painterlyMesh;
                 var dp = m != null ? m.DensePreview : null;
                 if (dp == null || dp.VertexCount != m.VertexCount)
                     return false;
