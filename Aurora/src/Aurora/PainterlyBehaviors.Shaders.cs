@@ -124,7 +124,6 @@ void main()
   vCol    = _meshVertexColor;
   gl_Position = _worldToClip * vec4(_meshVertex, 1.0);
 
-  // PATCH_GPU_SHARP_EDGE_DEPTH_OCCLUSION_STAGE1:
   // Keep only a *tiny* clip-space bias for the sharp-edge overlay.
   // The old bias was large enough to pull lines in front of unrelated folds,
   // which made them show through the mesh. Depth testing is now enabled for
@@ -359,7 +358,6 @@ float DecodeActiveRange(vec4 col, float eps)
 
 vec3 StriPos(vec3 p)
 {
-  // PATCH 2026-03-09: ASCII-only shader comment to avoid driver/marshalling issues on some machines
   // map into reference space (e.g. as if the object was scaled into a 500mm box)
   float s = max(_striPosScale, 1e-8);
   return (p - _striCenter) * s;
@@ -1193,7 +1191,6 @@ if (_streamPass == 2)
 
 if (_streamPass == 3)
 {
-  // PATCH_GPU_SHARP_EDGE_VIS_STAGE3:
   // Dedicated sharp-edge overlay pass. This does NOT reuse the Eulerian wirebox
   // style. It renders as a strong high-priority overlay with a mode-specific
   // gradient so the sharpest folds read much more clearly.
