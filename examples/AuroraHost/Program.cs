@@ -35,14 +35,14 @@ static class Program
         // The viewport pick Rhino would make under the cursor, and Ctrl held down.
         typeof(PainterlyBehaviors).GetMethod("SetPrevDepthMouseCache", BindingFlags.NonPublic | BindingFlags.Static)
             .Invoke(null, new object[] { new Point3d(0, 0, 0), -Vector3d.ZAxis });
-        SetAsyncKeyState(17, 1);
+        SetAsyncKeyState(PainterlyBehaviors.vk_control, 1);
         Set(component, 0, true);   // Run
         for (int frame = 0; frame < 8; frame++)
         {
             doc.NewSolution(false);
             Solve(doc, () => PainterlyBehaviors.asyncTest, 200);
         }
-        SetAsyncKeyState(17, 0);
+        SetAsyncKeyState(PainterlyBehaviors.vk_control, 0);
         Set(component, 0, false);
         component.ExpireSolution(true);
         doc.NewSolution(false);

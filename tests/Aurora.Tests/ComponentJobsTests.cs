@@ -38,7 +38,7 @@ namespace Aurora.Tests
 
         public void Dispose()
         {
-            foreach (int key in new[] { 17, 33, 36 }) SetAsyncKeyState(key, 0);
+            foreach (int key in new[] { PainterlyBehaviors.vk_control, (int)Keys.PageUp, (int)Keys.Home }) SetAsyncKeyState(key, 0);
             PainterlyBehaviors.eulerianBehaviour = false;
             PainterlyBehaviors.dAnalysis = false;
             Menu("Diagnostics: Info", "Basic").PerformClick();
@@ -92,9 +92,9 @@ namespace Aurora.Tests
         {
             typeof(PainterlyBehaviors).GetMethod("SetPrevDepthMouseCache", BindingFlags.NonPublic | BindingFlags.Static)
                 .Invoke(null, new object[] { sample, -Vector3d.ZAxis });
-            SetAsyncKeyState(17, 1);
+            SetAsyncKeyState(PainterlyBehaviors.vk_control, 1);
             Frames(frames);
-            SetAsyncKeyState(17, 0);
+            SetAsyncKeyState(PainterlyBehaviors.vk_control, 0);
         }
 
         ToolStripMenuItem Menu(params string[] path)
@@ -125,7 +125,7 @@ namespace Aurora.Tests
             Reset(Grid(30));
             var first = PainterlyBehaviors.painterlyMesh;
             Brush(new Point3d(0, 0, 0), 1);
-            SetAsyncKeyState(17, 1);
+            SetAsyncKeyState(PainterlyBehaviors.vk_control, 1);
             component.ExpireSolution(true);
             doc.NewSolution(false);  // the next frame starts; Reset is pressed while it runs
 
@@ -184,9 +184,9 @@ namespace Aurora.Tests
             Reset(Grid(8));
             Frames(1);
 
-            SetAsyncKeyState(17, 1);
-            SetAsyncKeyState(33, 1);  // PageUp: brush size
-            SetAsyncKeyState(36, 1);  // Home: edge length
+            SetAsyncKeyState(PainterlyBehaviors.vk_control, 1);
+            SetAsyncKeyState((int)Keys.PageUp, 1);  // brush size
+            SetAsyncKeyState((int)Keys.Home, 1);  // edge length
             RhinoApp.RaiseIdle();
             doc.NewSolution(false);
 
