@@ -244,7 +244,6 @@ namespace JalroLia.Core.Cad
                         {
                             foreach (var edge in path.Edges)
                                 Hatchkante(edge, elev, fh);
-                            Ausfuehren(path.Entities, welt);
                         }
                         return;
                     }

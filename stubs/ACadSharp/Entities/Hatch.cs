@@ -11,8 +11,6 @@ public class Hatch : Entity
     public class BoundaryPath
     {
         public List<Edge> Edges { get; } = new();
-        /// <summary>The associated boundary objects (they lie in the drawing themselves).</summary>
-        public List<Entity> Entities { get; } = new();
 
         public abstract class Edge
         {
