@@ -156,6 +156,22 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void ShadowMeshIsBuiltFromTheVerticesAndQuadsOfTheMeshItIsGiven()
+        {
+            Reset(Grid(10));
+            var quads = new Mesh();
+            for (int j = 0; j <= 2; j++)
+                for (int i = 0; i <= 2; i++) quads.Vertices.Add(i, j, 0);
+            for (int a = 0; a < 7; a += a % 3 == 0 ? 1 : 2) quads.Faces.AddFace(a, a + 1, a + 4, a + 3);
+            var given = PainterlyTypes.PainterlyMesh.FromRhinoMesh(quads, PainterlyBehaviors._lastContext.GetAccelerator(), TriangleFacesOnly: false);
+
+            Mesh shadow = PainterlyBehaviors.painterlyMesh.ToRhinoMesh(given);
+            Assert.Equal(9, shadow.Vertices.Count);
+            Assert.Equal(4, shadow.Faces.QuadCount);
+            Assert.Equal(new Point3f(2, 2, 0), shadow.Vertices[8]);
+        }
+
+        [Fact]
         public void BrushKeyWithMouseSampleSculptsNearTheSampleOnly()
         {
             Mesh input = Grid(20).DuplicateMesh();  // the component writes its output into the mesh it was given

@@ -315,17 +315,24 @@ namespace Aurora
                     }
                 }
 
-                Point3f[] paintVerts = new Point3f[painterlyMesh.gpuVerts.Length];
-                Parallel.For(0, painterlyMesh.gpuVerts.Length, i =>
+                Vector3[] meshVerts = pMesh.deviceVerts.GetAsArray1D();
+                Point3f[] paintVerts = new Point3f[meshVerts.Length];
+                Parallel.For(0, meshVerts.Length, i =>
                 {
-                    paintVerts[i] = (painterlyMesh.gpuVerts[i].ToPoint3f());
+                    paintVerts[i] = (meshVerts[i].ToPoint3f());
                 });
                 MeshFace[] paintFaces = new MeshFace[pMesh.FaceCount];
                 Parallel.For(0, pMesh.FaceCount, i =>
                 {
                     try
                     {
-                        paintFaces[i] = new MeshFace(
+                        paintFaces[i] = pMesh.Faces.hostFaces.GetLength(1) > 3 && pMesh.Faces.hostFaces[i, 3] >= 0
+                        ? new MeshFace(
+                        pMesh.Faces.hostFaces[i, 0],
+                        pMesh.Faces.hostFaces[i, 1],
+                        pMesh.Faces.hostFaces[i, 2],
+                        pMesh.Faces.hostFaces[i, 3])
+                        : new MeshFace(
                         pMesh.Faces.hostFaces[i, 0],
                         pMesh.Faces.hostFaces[i, 1],
                         pMesh.Faces.hostFaces[i, 2]);
