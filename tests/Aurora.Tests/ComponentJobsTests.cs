@@ -162,7 +162,8 @@ namespace Aurora.Tests
             var quads = new Mesh();
             for (int j = 0; j <= 2; j++)
                 for (int i = 0; i <= 2; i++) quads.Vertices.Add(i, j, 0);
-            for (int a = 0; a < 7; a += a % 3 == 0 ? 1 : 2) quads.Faces.AddFace(a, a + 1, a + 4, a + 3);
+            for (int j = 0; j < 2; j++)
+                for (int i = 0; i < 2; i++) quads.Faces.AddFace(j * 3 + i, j * 3 + i + 1, j * 3 + i + 4, j * 3 + i + 3);
             var given = PainterlyTypes.PainterlyMesh.FromRhinoMesh(quads, PainterlyBehaviors._lastContext.GetAccelerator(), TriangleFacesOnly: false);
 
             Mesh shadow = PainterlyBehaviors.painterlyMesh.ToRhinoMesh(given);
